@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RestoreTransaction : MonoBehaviour {
+
+	public RestoreTransaction () {
+		
+	}
+	
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// This is an empty behaviour; attaching it changes nothing.
+/// </summary>
+public class SoundTest : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -227,8 +227,18 @@ public class InGameManager : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// From now on the buildings hide while the camera looks from the other side, and show again
+	/// when it comes back.
+	/// </summary>
 	public void HideBuildings ()
 	{
-		
+		CarCamera.Instance.PositionChanged -= HandlePositionChanged;
+		CarCamera.Instance.PositionChanged += HandlePositionChanged;
+	}
+
+	private void HandlePositionChanged (int position)
+	{
+		buildings.SetActive(position == 1);
 	}
 }

@@ -45,6 +45,8 @@ public class Messages:MonoBehaviour {
 	public static Messages Instance=null;
 	void Awake () {
 		Instance=this;
+		// Loaded here so that every text is in place before any screen's Start reads one.
+		Init();
 	}
 	public void Init(){
 		xmlFileName = "EN_DR";

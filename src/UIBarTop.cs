@@ -90,6 +90,11 @@ public class UIBarTop : UI
 		btnBuy.Hide(false, 0.25f, 0, iTween.EaseType.easeOutBack);
 		btnStart.Hide(false, 0.25f, 0, iTween.EaseType.easeOutBack);
 		
+		// The sound button starts in the state the last scene left the sound in.
+		if(!DataStorage.getInstance().IsSoundActive){
+			btnSound.label = "sound_off";
+			btnSound.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = sprites[1];
+		}
 		btnSound.Click += HandleClick;
 		btnShop.Click += HandleClick;
 		btnExit.Click += HandleClick;

@@ -81,9 +81,9 @@ public class UIMap : UI {
 		points[_cPoint].CheckpointSelected = false;
 		if(dir == Direction.None)
 		{
-			// A point with result 3 is treated as finished, so focus moves to the following one.
-			// That is index 21 if it is the last point.
-			if(result == 3){
+			// A point with result 3 is treated as finished, so focus moves to the following one,
+			// unless it is the last point.
+			if(result == 3 && _cPoint < points.Length-1){
 				_cPoint++;
 			}
 

@@ -66,6 +66,8 @@ public class UIPanelColors : UI
             // allCarColors is indexed by the current car's Index, so it must hold an entry for
             // every car.
             DataStorage.getInstance().allCarColors[CarManager.Instance.CurrentCar.Index] = btn.GetComponent<SpriteRenderer>().color;
+            // The shown bike takes the paint at once.
+            CarManager.Instance.CurrentCar.ColorCar = DataStorage.getInstance().SelectedColor;
         }
     }
     #endregion

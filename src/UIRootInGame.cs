@@ -39,6 +39,7 @@ public class UIRootInGame : MonoBehaviour
         InGameManager.Instance.EventAnimCamComplete += HandleAnimCamComplete;
         InGameManager.Instance.EventEndingRace += HandleEndingRace;
         btnExitRef.Click += HandleClick;
+        btnSwitchCamRef.Click += HandleClick;
 
         // Short delay before the difficulty panel slides in, after the other panels have run their
         // own Start and hidden themselves.

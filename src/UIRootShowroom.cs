@@ -82,6 +82,8 @@ public class UIRootShowroom : MonoBehaviour
         btnPrev.Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
 
         skillsRef.Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
+
+        screenSkillsRef.Show();
     }
 
     public void Hide()

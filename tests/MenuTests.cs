@@ -1,0 +1,150 @@
+using System;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The main menu's jobs: rider, menus, rewards, sound, shop, exit, video ads.</summary>
+public class MenuTests
+{
+    [Fact]
+    public void J1_RiderIsChosenAtFirstLaunchAndKept()
+    {
+        using (Game game = new Game(chooseRider: false))
+        {
+            Assert.True(game.Shown("ok"));
+            game.Do("tap biker_right", "wait 0.5", "tap biker_right", "wait 0.5");
+            Assert.False(game.Shown("biker_right"));
+            game.Do("tap ok", "wait 1");
+            Assert.Equal(2, DataManager.Instance.SelectedBiker);
+            Assert.True(game.Shown("race"));
+
+            game.Launch();
+            Assert.False(game.Shown("ok"));
+            Assert.True(game.Shown("race"));
+            game.Do("tap biker", "wait 1");
+            Assert.True(game.Shown("ok"));
+            Assert.True(Game.Find<BikerManager>().CurrentBiker.Index == 2);
+        }
+    }
+
+    [Fact]
+    public void J2_MenusLeadToTheMapAndTheBikeScreenAndBack()
+    {
+        using (Game game = new Game())
+        {
+            Assert.True(game.Shown("sound") && game.Shown("exit") && !game.Shown("prev"));
+            game.Do("tap race", "wait 1");
+            Assert.True(game.Shown("career") && game.Shown("prev") && !game.Shown("sound"));
+            game.Do("tap career", "wait 1");
+            Assert.True(game.Shown("point_0") && game.Shown("next"));
+            Assert.Equal(DataStorage.EnumRaceType.Career, DataStorage.getInstance().RaceType);
+            game.Do("tap prev", "wait 1");
+            Assert.True(game.Shown("quick_race") && !game.Shown("point_0"));
+            game.Do("tap quick_race", "wait 1.5");
+            Assert.True(game.Shown("start") && game.Shown("car_right"));
+            game.Do("tap prev", "wait 1");
+            Assert.True(game.Shown("career"));
+            game.Do("tap prev", "wait 1");
+            Assert.True(game.Shown("race") && game.Shown("sound") && !game.Shown("prev"));
+        }
+    }
+
+    [Fact]
+    public void J11_DailyRewardIsPaidOnceADayAndCountsTheDaysInARow()
+    {
+        using (Game game = new Game())
+        {
+            Assert.Equal("Day 1 in a row: you earned 100 $", game.Text("warning"));
+            Assert.Equal(1100, DataManager.Instance.MyDollars);
+            game.Do("wait 3");
+            Assert.Equal("", game.Text("warning"));
+
+            game.Launch();
+            Assert.Equal(1100, DataManager.Instance.MyDollars);
+
+            SaveFile save = new SaveFile(DataManager.SAVE_NAME, false);
+            save.setFlag("last_day", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
+            save.write();
+            game.Launch();
+            game.Do("wait 1");
+            Assert.Equal("Day 2 in a row: you earned 100 $", game.Text("warning"));
+            Assert.Equal("1200 $   0 RP", game.Text("wallet"));
+        }
+    }
+
+    [Fact]
+    public void J11_FacebookPaysOnceAndOpensThePageEachTime()
+    {
+        using (Game game = new Game())
+        {
+            game.Do("tap facebook");
+            Assert.Equal(DataStorage.getInstance().CONST_RP_FACEBOOK_LIKE, DataManager.Instance.MyRP);
+            Assert.Equal("Thanks for your like: you earned 2 RP", game.Text("warning"));
+            Assert.Equal("1100 $   2 RP", game.Text("wallet"));
+            game.Do("wait 3.5", "tap facebook");
+            Assert.Equal(2, DataManager.Instance.MyRP);
+            Assert.Equal("", game.Text("warning"));
+            Assert.Equal(2, game.Log.FindAll(l => l.StartsWith("Open URL")).Count);
+        }
+    }
+
+    [Fact]
+    public void J12_SoundOffIsKeptIntoTheNextScene()
+    {
+        using (Game game = new Game())
+        {
+            game.Do("tap sound");
+            Assert.Equal("sound_off", Commands.Shown("sound").GetComponent<UIButton>().label);
+            Assert.False(SoundManager.Instance.IsSoundActive);
+            Assert.False(DataStorage.getInstance().IsSoundActive);
+            game.Do("tap garage", "wait 2", "wait 0.5");
+            Assert.Equal("Garage", Application.loadedLevelName);
+            Assert.False(SoundManager.Instance.IsSoundActive);
+            game.Do("tap back", "wait 1.5", "tap sound");
+            Assert.True(SoundManager.Instance.IsSoundActive);
+        }
+    }
+
+    [Fact]
+    public void J13_ShopPanelOpensAndItsCloseBringsTheMenuBack()
+    {
+        using (Game game = new Game())
+        {
+            game.Do("tap shop", "wait 1");
+            Assert.True(game.Shown("shop_close"));
+            Assert.False(game.Shown("race") || game.Shown("sound"));
+            game.Do("tap shop_close", "wait 1");
+            Assert.False(game.Shown("shop_close"));
+            Assert.True(game.Shown("race") && game.Shown("sound"));
+        }
+    }
+
+    [Fact]
+    public void J14_ExitFadesThenQuits()
+    {
+        using (Game game = new Game())
+        {
+            game.Do("tap exit", "wait 1");
+            Assert.False(UnityEngine.Host.QuitRequested);
+            Assert.True(Game.Find<FadeScreen>().GetComponent<SpriteRenderer>().color.a > 0.9f);
+            game.Do("wait 1");
+            Assert.True(UnityEngine.Host.QuitRequested);
+        }
+    }
+
+    [Fact]
+    public void J18_VideoAdPaysOnlyWhenItFinished()
+    {
+        using (Game game = new Game())
+        {
+            AdSystem.VideosReady = 0;
+            AdSystem.Instance.showAdd();
+            Assert.Equal("No video is ready, try again later", game.Text("warning"));
+            Assert.Equal(0, DataManager.Instance.MyRP);
+            AdSystem.VideosReady = 1;
+            AdSystem.Instance.showAdd();
+            Assert.Equal("You earned 1 RP for watching the video", game.Text("warning"));
+            Assert.Equal(1, DataManager.Instance.MyRP);
+        }
+    }
+}

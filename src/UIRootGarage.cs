@@ -23,6 +23,8 @@ public class UIRootGarage : MonoBehaviour
     /// </summary>
     private IEnumerator Start()
     {
+        // Closing the shop panel brings the garage back.
+        panelInAppRef.CloseWindow += Show;
         yield return new WaitForSeconds(0.1f);
         Show();
     }

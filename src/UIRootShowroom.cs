@@ -40,6 +40,9 @@ public class UIRootShowroom : MonoBehaviour
 
         btnPrev.Click += HandleClick;
 
+        // Closing the shop panel brings the showroom back.
+        panelInAppRef.CloseWindow += Show;
+
         // Waits a moment before showing, presumably so other Start methods have set their
         // positions first.
         yield return new WaitForSeconds(0.1f);

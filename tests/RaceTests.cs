@@ -46,9 +46,11 @@ public class RaceTests
             game.Do("wait 1");
             Assert.Equal("1", game.Text("gear"));
             Assert.Equal("" + Mathf.RoundToInt(Player.CurrentSpeed), game.Text("speed"));
+            Assert.True(Player.GetComponents<AudioSource>()[0].pitch > 1.2f);
 
             Ride(game, true);
             game.Do("wait 0.5");
+            Assert.True(Player.transform.FindChild("brake_light").renderer.enabled);
             Assert.Equal("YOU  WON", game.Text("result"));
             Assert.Equal("100 $", game.Text("reward_dollars"));
             Assert.Matches(new Regex(@"^\d+:\d+:\.\d min$"), game.Text("time"));

@@ -127,6 +127,7 @@ public class MenuTests
             game.Do("tap exit", "wait 1");
             Assert.False(UnityEngine.Host.QuitRequested);
             Assert.True(Game.Find<FadeScreen>().GetComponent<SpriteRenderer>().color.a > 0.9f);
+            Assert.True(SoundManager.Instance.Volume < 0.1f);
             game.Do("wait 1");
             Assert.True(UnityEngine.Host.QuitRequested);
         }

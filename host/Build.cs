@@ -14,11 +14,6 @@ namespace GameHost
             return go;
         }
 
-        public static T Add<T>(GameObject go) where T : Component
-        {
-            return go.AddComponent<T>();
-        }
-
         /// <summary>A screen element: GameObject2D of the given pixel size, a sprite and T.</summary>
         public static T Ui<T>(string name, Transform parent, float x = 0, float y = 0, int width = 200, int height = 100) where T : Component
         {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 
 	public class Material : Object
@@ -35,8 +34,6 @@ namespace UnityEngine
 		public Sprite sprite;
 		public Color color = Color.white;
 	}
-
-	public class TrailRenderer : Renderer { }
 
 	public class TextMesh : Component
 	{
@@ -88,10 +85,7 @@ namespace UnityEngine
 	}
 
 	public class Collider2D : Behaviour { }
-	public class BoxCollider2D : Collider2D
-	{
-		public Vector2 size = new Vector2(1, 1);
-	}
+	public class BoxCollider2D : Collider2D { }
 
 	public class Camera : Behaviour
 	{

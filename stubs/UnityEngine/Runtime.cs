@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
@@ -20,19 +19,18 @@ namespace UnityEngine
 		internal static void Reset() { time = deltaTime = unscaledTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
-	public enum KeyCode { None, Escape, P, Space, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape, P }
 
 	public static class Input
 	{
 		public static Vector3 mousePosition { get; internal set; }
-		internal static bool mouseHeld, mouseHeldBefore, mouseDown, mouseUp;
+		internal static bool mouseHeld, mouseHeldBefore, mouseDown;
 		internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		internal static void BeginFrame()
 		{
 			mouseDown = mouseHeld && !mouseHeldBefore;
-			mouseUp = !mouseHeld && mouseHeldBefore;
 			mouseHeldBefore = mouseHeld;
 			up = down;
 			down = pending;
@@ -40,15 +38,13 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			mousePosition = Vector3.zero; mouseHeld = mouseHeldBefore = mouseDown = mouseUp = false;
+			mousePosition = Vector3.zero; mouseHeld = mouseHeldBefore = mouseDown = false;
 			pending.Clear(); down.Clear(); up.Clear(); axes.Clear();
 		}
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 	}
 

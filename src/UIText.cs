@@ -33,7 +33,7 @@ public class UIText : UI
     /// Breaks the text into lines of at most lengthMax characters, on spaces; a longer word keeps
     /// its own line.
     /// </summary>
-    public static string Wrap(string text, int lengthMax)
+    private static string Wrap(string text, int lengthMax)
     {
         if (lengthMax <= 0) return text;
         StringBuilder result = new StringBuilder();

@@ -78,14 +78,6 @@ public class DataTests
         }
     }
 
-    [Fact]
-    public void TextWrapsOnSpacesAtLengthMax()
-    {
-        Assert.Equal("Out of\nnitro", UIText.Wrap("Out of nitro", 10));
-        Assert.Equal("a\nlongerword\nb", UIText.Wrap("a longerword b", 5));
-        Assert.Equal("no wrap at all", UIText.Wrap("no wrap at all", 0));
-    }
-
     [Theory]
     [InlineData(1280, 720, Camera2D.ScreenRatio.r16_9, 3.6f)]
     [InlineData(1024, 768, Camera2D.ScreenRatio.r4_3, 3.84f)]

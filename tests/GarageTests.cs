@@ -31,7 +31,7 @@ public class GarageTests
         {
             game.Do("tap wheels", "wait 1");
             Assert.Equal("WHEELS", game.Text("upgrade_title"));
-            Assert.Equal("100 $", game.Text("money.txt") ?? Commands.Shown("money").GetComponent<UIButton>().Text);
+            Assert.Equal("100 $", Commands.Shown("money").GetComponent<UIButton>().Text);
             Assert.Equal("162 km/h", Game.Find<UISkillUpgrade>().txtValue.Text);
             game.Do("tap money", "wait 1");
             Assert.Equal(1000, DataManager.Instance.MyDollars);

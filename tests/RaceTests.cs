@@ -32,8 +32,8 @@ public class RaceTests
         {
             game.Do("tap race", "wait 1", "tap career", "wait 1", "tap next", "wait 1", "tap next", "wait 1.5", "tap start", "wait 2", "wait 0.5");
             Assert.StartsWith("Map", Application.loadedLevelName);
-            Assert.Equal("REWARD 100 $ ", game.Text("easy.txt") ?? Commands.Shown("easy").GetComponentInChildren<UIText>().Text);
-            Assert.Equal("REWARD 300 $ + 1 RP", Commands.Shown("hard").GetComponentInChildren<UIText>().Text);
+            Assert.Equal("REWARD 100 $ ", Commands.Shown("easy").GetComponent<UIButton>().Text);
+            Assert.Equal("REWARD 300 $ + 1 RP", Commands.Shown("hard").GetComponent<UIButton>().Text);
             game.Do("tap easy", "wait 3.5");
             Assert.True(game.Shown("switch"));
             Assert.Equal("4", game.Text("countdown"));
@@ -133,7 +133,8 @@ public class RaceTests
             DataManager.Instance.WriteUpgradesCarByIndex(0, skills);
             Start(game, "Map1", "easy");
             game.Do("wait 4", "tap nitro");
-            Assert.Equal("The nitro is not ready yet", game.Text("nitro.txt") ?? Game.Find<UIClockNitro>().Text);
+            Assert.Equal("The nitro is not ready yet", Game.Find<UIClockNitro>().Text);
+            Assert.Equal("The nitro\nis not\nready yet", Game.Find<UIClockNitro>().transform.FindChild("txt").GetComponent<TextMesh>().text);
             game.Do("wait 7.5");
             Assert.Equal("PRESS", Game.Find<UIClockNitro>().Text);
             game.Do("tap nitro");

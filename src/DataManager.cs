@@ -187,12 +187,12 @@ public class DataManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The first checkpoint not yet won three times (the last one once all are).
+	/// The last checkpoint won all three times, counting from the first; -1 while none is.
 	/// </summary>
 	public int LastReachedCheckpoint {
 		get {
-			int i = 0;
-			while (i < NUMBER_OF_CHECKPOINTS - 1 && GetCheckPointValue(i) == 3) i++;
+			int i = -1;
+			while (i < NUMBER_OF_CHECKPOINTS - 1 && GetCheckPointValue(i + 1) == 3) i++;
 			return i;
 		}
 	}

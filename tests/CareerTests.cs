@@ -20,7 +20,7 @@ public class CareerTests
             game.Launch();
             game.Do("tap race", "wait 1", "tap career", "wait 1");
             Assert.Equal(1, DataStorage.getInstance().SelectedCheckpoint);
-            Assert.True(game.Shown("point_2") && !game.Shown("point_3"));
+            Assert.True(game.Shown("point_1") && !game.Shown("point_2"));
             UIMapPoint point = Commands.Shown("point_1").GetComponent<UIMapPoint>();
             Assert.Equal(point.cOrange, point.srPoints[1].color);
             Assert.Equal(point.cGray, point.srPoints[2].color);
@@ -67,15 +67,19 @@ public class CareerTests
     {
         using (Game game = new Game())
         {
-            Assert.Equal(0, DataManager.Instance.LastReachedCheckpoint);
+            Assert.Equal(-1, DataManager.Instance.LastReachedCheckpoint);
+            game.Do("tap race", "wait 1", "tap career", "wait 1");
+            Assert.True(game.Shown("point_0") && !game.Shown("point_1"));
+            Assert.Equal(0, DataStorage.getInstance().SelectedCheckpoint);
             Win(0, 2);
             Win(0, 1);
             Assert.Equal(2, DataManager.Instance.GetReachedPointValue(0));
             Win(2, 3);
-            Assert.Equal(0, DataManager.Instance.LastReachedCheckpoint);
+            Assert.Equal(-1, DataManager.Instance.LastReachedCheckpoint);
             Win(0, 3);
+            Assert.Equal(0, DataManager.Instance.LastReachedCheckpoint);
             Win(1, 3);
-            Assert.Equal(3, DataManager.Instance.LastReachedCheckpoint);
+            Assert.Equal(2, DataManager.Instance.LastReachedCheckpoint);
         }
     }
 

@@ -38,9 +38,18 @@ public class CarManager : MonoBehaviour {
 		for (int i = 0; i < cars.Length; i++) {
 			cars[i].Index = i;
 		}
-		// The first scene of a launch opens on the bike chosen in the garage.
+		// The first scene of a launch opens on the bike chosen in the garage. A chosen bike that
+		// was sold gives way to the first bike owned, which becomes the choice.
+		int mine = DataManager.Instance.MyCar.Index;
+		if (!cars[mine].IsAcquired && !DataManager.Instance.CarListIsEmpty()) {
+			for (int i = cars.Length - 1; i >= 0; i--) {
+				if (cars[i].IsAcquired) mine = i;
+			}
+			DataManager.Instance.MyCar.Index = mine;
+			DataStorage.getInstance().SelectedCarIndex = mine;
+		}
 		if (DataStorage.getInstance().SelectedCarIndex < 0) {
-			DataStorage.getInstance().SelectedCarIndex = DataManager.Instance.MyCar.Index;
+			DataStorage.getInstance().SelectedCarIndex = mine;
 		}
 		_cIndex = DataStorage.getInstance().SelectedCarIndex;
 		ShowOnly(_cIndex);

@@ -98,6 +98,8 @@ public class UIRootShowroom : MonoBehaviour
         btnPrev.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
 
         skillsRef.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
+
+        screenSkillsRef.Hide();
     }
 
     private IEnumerator ISkills()

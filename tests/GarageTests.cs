@@ -121,6 +121,12 @@ public class GarageTests
             game.Launch();
             Assert.Equal(3, DataManager.Instance.MyCar.Index);
             Assert.Equal(3, CarManager.Instance.CurrentCarIndex);
+
+            game.Do("tap showroom", "wait 2", "wait 1.5", "tap buy", "wait 0.5", "tap pay_dollars", "wait 0.5");
+            Assert.False(DataManager.Instance.CheckAvailableCarByIndex(3));
+            game.Do("tap back", "wait 1.5", "tap garage", "wait 2");
+            Assert.Equal(0, CarManager.Instance.CurrentCarIndex);
+            Assert.Equal(0, DataManager.Instance.MyCar.Index);
         }
     }
 }

@@ -48,6 +48,7 @@ public class ShowroomTests
             game.Do("tap skills_right", "wait 1.5", "tap buy", "wait 0.5", "tap pay_credits", "wait 0.5");
             Assert.False(DataManager.Instance.CheckAvailableCarByIndex(1));
             Assert.True(game.Shown("shop_close"));
+            Assert.False(game.Shown("skills_left") || game.Shown("buy") || game.Shown("back"));
             game.Do("tap shop_close", "wait 1.5");
             Assert.True(game.Shown("buy") && game.Shown("left"));
         }
@@ -64,6 +65,12 @@ public class ShowroomTests
             Assert.Equal("You can not sell your last bike", game.Text("warning"));
             game.Do("wait 5");
             Assert.Equal("", game.Text("warning"));
+            DataManager.Instance.MyDollars = 300;
+            game.Do("tap pay_dollars", "wait 0.5");
+            Assert.Equal(938, DataManager.Instance.MyDollars);
+            game.Do("tap pay_dollars", "wait 0.5");
+            Assert.True(DataManager.Instance.CheckAvailableCarByIndex(0));
+            Assert.Equal(88, DataManager.Instance.MyDollars);
             game.Do("tap pay_credits", "wait 0.5");
             Assert.False(DataManager.Instance.CheckAvailableCarByIndex(0));
             Assert.Equal(6, DataManager.Instance.MyRP);

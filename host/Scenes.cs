@@ -318,6 +318,7 @@ namespace GameHost
             {
                 semaphores[s] = Obj("semaphore_" + s, null, s == 0 ? -3f : 3f, 3f, 5f).AddComponent<Semaphore>();
                 semaphores[s].gameObject.AddComponent<AudioSource>();
+                semaphores[s].tag = "Sound";
                 semaphores[s].audioClip = new AudioClip("beep", 0.3f);
                 semaphores[s].audioClip1 = new AudioClip("go", 0.6f);
                 semaphores[s].gos = new GameObject[4];

@@ -20,6 +20,7 @@ public class CarAudio : MonoBehaviour {
 		// false, so Update does nothing and P is ignored.
 		if(Application.loadedLevelName.Contains("Map")){
 			initDone=true;
+			playSound = DataStorage.getInstance().IsSoundActive;
 			setupSources();
 			playStart();
 		}

@@ -89,7 +89,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_SoundOffIsKeptIntoTheNextScene()
+    public void J12_SoundOffIsKeptIntoTheRace()
     {
         using (Game game = new Game())
         {
@@ -97,10 +97,13 @@ public class MenuTests
             Assert.Equal("sound_off", Commands.Shown("sound").GetComponent<UIButton>().label);
             Assert.False(SoundManager.Instance.IsSoundActive);
             Assert.False(DataStorage.getInstance().IsSoundActive);
-            game.Do("tap garage", "wait 2", "wait 0.5");
-            Assert.Equal("Garage", Application.loadedLevelName);
+            game.Do("tap race", "wait 1", "tap quick_race", "wait 1.5", "tap start", "wait 2", "tap easy", "wait 8");
+            Assert.StartsWith("Map", Application.loadedLevelName);
             Assert.False(SoundManager.Instance.IsSoundActive);
-            game.Do("tap back", "wait 1.5", "tap sound");
+            foreach (GameObject go in UnityEngine.Host.Objects())
+                if (go.GetComponent<CarAudio>() != null || go.GetComponent<Semaphore>() != null)
+                    foreach (AudioSource source in go.GetComponents<AudioSource>()) Assert.Equal(0f, source.volume);
+            game.Do("tap exit", "wait 1.5", "tap sound");
             Assert.True(SoundManager.Instance.IsSoundActive);
         }
     }

@@ -88,7 +88,7 @@ namespace GameHost
             UIBarTop top = Ui<UIBarTop>("BarTop", r, 6.4f, 6.7f, 1280, 100);
             top.rootRef = root;
             top.btnSound = Button("sound", "sound_on", top.transform, "SOUND", true);
-            top.btnShop = Button("shop", "shop", top.transform);
+            top.btnShop = Button("free_rp", "free_rp", top.transform, "FREE RP");
             top.btnExit = Button("exit", "exit", top.transform);
             top.btnPrev = Button("prev", "prev", top.transform);
             top.btnNext = Button("next", "next", top.transform);

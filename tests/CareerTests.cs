@@ -36,7 +36,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void J3_NextOpensTheShopWhenNoRacesAreLeft()
+    public void J13_NextOpensTheShopWhenNoRacesAreLeftAndItsCloseBringsTheMenuBack()
     {
         using (Game game = new Game())
         {
@@ -44,7 +44,10 @@ public class CareerTests
             Assert.Equal(0, DataManager.Instance.racesLeft());
             game.Do("tap race", "wait 1", "tap career", "wait 1", "tap next", "wait 1");
             Assert.True(game.Shown("shop_close"));
-            Assert.False(game.Shown("race_1"));
+            Assert.False(game.Shown("race_1") || game.Shown("point_0"));
+            game.Do("tap shop_close", "wait 1");
+            Assert.False(game.Shown("shop_close"));
+            Assert.True(game.Shown("race") && game.Shown("sound"));
         }
     }
 

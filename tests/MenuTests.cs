@@ -3,7 +3,7 @@ using GameHost;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu's jobs: rider, menus, rewards, sound, shop, exit, video ads.</summary>
+/// <summary>The main menu's jobs: rider, menus, rewards, sound, exit, video ads.</summary>
 public class MenuTests
 {
     [Fact]
@@ -109,20 +109,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void J13_ShopPanelOpensAndItsCloseBringsTheMenuBack()
-    {
-        using (Game game = new Game())
-        {
-            game.Do("tap shop", "wait 1");
-            Assert.True(game.Shown("shop_close"));
-            Assert.False(game.Shown("race") || game.Shown("sound"));
-            game.Do("tap shop_close", "wait 1");
-            Assert.False(game.Shown("shop_close"));
-            Assert.True(game.Shown("race") && game.Shown("sound"));
-        }
-    }
-
-    [Fact]
     public void J14_ExitFadesThenQuits()
     {
         using (Game game = new Game())
@@ -142,11 +128,11 @@ public class MenuTests
         using (Game game = new Game())
         {
             AdSystem.VideosReady = 0;
-            AdSystem.Instance.showAdd();
+            game.Do("tap free_rp");
             Assert.Equal("No video is ready, try again later", game.Text("warning"));
             Assert.Equal(0, DataManager.Instance.MyRP);
             AdSystem.VideosReady = 1;
-            AdSystem.Instance.showAdd();
+            game.Do("tap free_rp");
             Assert.Equal("You earned 1 RP for watching the video", game.Text("warning"));
             Assert.Equal(1, DataManager.Instance.MyRP);
         }

@@ -21,10 +21,29 @@ namespace GameHost
             GameObject2D g = go.AddComponent<GameObject2D>();
             g.itemWidth = width;
             g.itemHeight = height;
+            g.defaultWidth = width;
+            g.defaultHeight = height;
             g.Resize = false;
             g.Reposition = false;
             go.AddComponent<SpriteRenderer>();
             return go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// A scene's top-level element, laid out by its own GameObject2D: anchored to a screen
+        /// point, offset by x, y pixels of the 1280x720 layout (kept as a share of the screen),
+        /// and scaled by the screen height against 720.
+        /// </summary>
+        public static T Place<T>(T element, GameObject2D.ScreenPoint point, float x = 0, float y = 0) where T : Component
+        {
+            GameObject2D g = element.GetComponent<GameObject2D>();
+            g.Resize = true;
+            g.Reposition = true;
+            g.screenPoint = point;
+            g.offsetPosition = new Vector2(x / 12.8f, y / 7.2f);
+            g.defaultWidth = 1280;
+            g.defaultHeight = 720;
+            return element;
         }
 
         public static UIText Text(string name, Transform parent, string text = "", float x = 0, float y = 0)
@@ -33,6 +52,8 @@ namespace GameHost
             GameObject2D g = go.AddComponent<GameObject2D>();
             g.itemWidth = 300;
             g.itemHeight = 50;
+            g.defaultWidth = 300;
+            g.defaultHeight = 50;
             g.Resize = false;
             g.Reposition = false;
             go.AddComponent<TextMesh>().text = text;

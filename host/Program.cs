@@ -12,11 +12,11 @@ namespace GameHost
     public static class Commands
     {
         /// <summary>Sets the screen and the save folder, registers the scenes and loads Main.</summary>
-        public static void Start(string savePath)
+        public static void Start(string savePath, int width = 1280, int height = 720)
         {
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            UnityEngine.Host.SetScreen(1280, 720);
+            UnityEngine.Host.SetScreen(width, height);
             UnityEngine.Host.SetPersistentDataPath(savePath);
             Scenes.RegisterAll();
             UnityEngine.Host.LoadLevel("Main");
@@ -123,7 +123,8 @@ namespace GameHost
     {
         public static int Main(string[] args)
         {
-            Commands.Start(args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "save"));
+            string[] size = (args.Length > 1 ? args[1] : "1280x720").Split('x');
+            Commands.Start(args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "save"), int.Parse(size[0]), int.Parse(size[1]));
             string line;
             while (!UnityEngine.Host.QuitRequested && (line = Console.ReadLine()) != null)
             {

@@ -55,7 +55,7 @@ namespace GameHost
 
         static UIPanelInAppPurchase InApp(Transform parent)
         {
-            UIPanelInAppPurchase panel = Ui<UIPanelInAppPurchase>("PanelInApp", parent, 6.4f, 3.6f, 800, 500);
+            UIPanelInAppPurchase panel = Place(Ui<UIPanelInAppPurchase>("PanelInApp", parent, 0, 0, 800, 500), GameObject2D.ScreenPoint.MiddleCenter);
             Text("shop_title", panel.transform, "SHOP");
             panel.btnClose = Button("shop_close", "close", panel.transform, "CLOSE");
             return panel;
@@ -63,7 +63,7 @@ namespace GameHost
 
         static UIPanelSkills SkillsPanel(Transform parent)
         {
-            UIPanelSkills panel = Ui<UIPanelSkills>("Skills", parent, 2f, 3.6f, 400, 400);
+            UIPanelSkills panel = Place(Ui<UIPanelSkills>("Skills", parent, 0, 0, 400, 400), GameObject2D.ScreenPoint.MiddleLeft, 200);
             panel.skills = new[] {
                 Skill<UISkill>("skill_top_speed", panel.transform, UISkill.Skill.TopSpeed, 1.5f),
                 Skill<UISkill>("skill_acceleration", panel.transform, UISkill.Skill.Acceleration, 0.5f),
@@ -85,7 +85,7 @@ namespace GameHost
             UIRootMain root = Obj("UIRootMain", ui).AddComponent<UIRootMain>();
             Transform r = root.transform;
 
-            UIBarTop top = Ui<UIBarTop>("BarTop", r, 6.4f, 6.7f, 1280, 100);
+            UIBarTop top = Place(Ui<UIBarTop>("BarTop", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.TopCenter, 0, -50);
             top.rootRef = root;
             top.btnSound = Button("sound", "sound_on", top.transform, "SOUND", true);
             top.btnShop = Button("free_rp", "free_rp", top.transform, "FREE RP");
@@ -97,7 +97,7 @@ namespace GameHost
             top.sprites = new[] { new Sprite { name = "icon_sound_on" }, new Sprite { name = "icon_sound_off" } };
             root.barTopRef = top;
 
-            UIBarBottom bottom = Ui<UIBarBottom>("BarBottom", r, 6.4f, 0.5f, 1280, 100);
+            UIBarBottom bottom = Place(Ui<UIBarBottom>("BarBottom", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.ButtomCenter, 0, 50);
             bottom.rootRef = root;
             bottom.btnBiker = Button("biker", "biker", bottom.transform, "RIDER");
             bottom.btnFB = Button("facebook", "facebook", bottom.transform);
@@ -106,7 +106,7 @@ namespace GameHost
             bottom.txtWallet = Text("wallet", bottom.transform);
             root.barButtomRef = bottom;
 
-            UIScreenBiker biker = Ui<UIScreenBiker>("ScreenBiker", r, 6.4f, 3.6f, 1280, 500);
+            UIScreenBiker biker = Place(Ui<UIScreenBiker>("ScreenBiker", r, 0, 0, 1280, 500), GameObject2D.ScreenPoint.MiddleCenter);
             biker.rootRef = root;
             biker.btnPrev = Button("biker_left", "left", biker.transform);
             biker.btnNext = Button("biker_right", "right", biker.transform);
@@ -114,19 +114,21 @@ namespace GameHost
             biker.labelTxt = Text("biker_title", biker.transform, "CHOOSE YOUR RIDER");
             root.sBikerRef = biker;
 
-            UIScreenMain main = Ui<UIScreenMain>("ScreenMain", r, 6.4f, 3.6f, 600, 400);
+            UIScreenMain main = Place(Ui<UIScreenMain>("ScreenMain", r, 0, 0, 600, 400), GameObject2D.ScreenPoint.MiddleCenter);
             main.rootRef = root;
             main.btnsRef = new[] { Button("race", "race", main.transform), Button("garage", "garage", main.transform), Button("showroom", "showroom", main.transform) };
             main.txtWarning = Text("main_warning", main.transform);
             root.sMainRef = main;
 
-            UIScreenRace race = Ui<UIScreenRace>("ScreenRace", r, 6.4f, 3.6f, 1280, 400);
+            UIScreenRace race = Place(Ui<UIScreenRace>("ScreenRace", r, 0, 0, 1280, 400), GameObject2D.ScreenPoint.MiddleCenter);
             race.rootRef = root;
             race.btnCareer = Button("career", "career", race.transform);
             race.btnQuick = Button("quick_race", "quick_race", race.transform);
             root.sRaceRef = race;
 
-            UIScreenMap map = Ui<UIScreenMap>("ScreenMap", r, 0, 0, 1280, 720);
+            UIScreenMap map = Place(Ui<UIScreenMap>("ScreenMap", r, 0, 0, 1280, 720), GameObject2D.ScreenPoint.ButtomLeft);
+            // Unscaled at the origin: the map points place themselves in screen units.
+            map.go2D.constrain = GameObject2D.Constrain.None;
             map.rootRef = root;
             map.btnsRef = new[] { Button("map_left", "left", map.transform), Button("map_right", "right", map.transform) };
             map.mapRef = Ui<UIMap>("Map", map.transform, 0, 0, 1280, 600);
@@ -145,7 +147,7 @@ namespace GameHost
             map.mapRef.prefabItem = point;
             root.sMapRef = map;
 
-            UIScreenCareerOptions checkpoint = Ui<UIScreenCareerOptions>("ScreenCheckpoint", r, 6.4f, 3.6f, 1280, 500);
+            UIScreenCareerOptions checkpoint = Place(Ui<UIScreenCareerOptions>("ScreenCheckpoint", r, 0, 0, 1280, 500), GameObject2D.ScreenPoint.MiddleCenter);
             checkpoint.rootRef = root;
             UICareerOptions options = Ui<UICareerOptions>("Options", checkpoint.transform);
             options.options = new UICareerOption[3];
@@ -166,7 +168,7 @@ namespace GameHost
             checkpoint.iconMotor = Ui<UI>("icon_motor", checkpoint.transform);
             root.sCheckpointRef = checkpoint;
 
-            UIScreenCar car = Ui<UIScreenCar>("ScreenCar", r, 6.4f, 3.6f, 1280, 500);
+            UIScreenCar car = Place(Ui<UIScreenCar>("ScreenCar", r, 0, 0, 1280, 500), GameObject2D.ScreenPoint.MiddleCenter);
             car.rootRef = root;
             car.btnText = Text("car_text", car.transform);
             car.btnsRef = new[] { Button("car_left", "left", car.transform), Button("car_right", "right", car.transform) };
@@ -182,7 +184,7 @@ namespace GameHost
             UIRootGarage root = Obj("UIRootGarage", ui).AddComponent<UIRootGarage>();
             Transform r = root.transform;
 
-            UIGarageTopBar top = Ui<UIGarageTopBar>("TopBar", r, 6.4f, 6.7f, 1280, 100);
+            UIGarageTopBar top = Place(Ui<UIGarageTopBar>("TopBar", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.TopCenter, 0, -50);
             top.rootRef = root;
             top.btnBack = Button("back", "back", top.transform);
             top.btnWheels = Button("wheels", "wheels", top.transform);
@@ -192,7 +194,7 @@ namespace GameHost
             top.btnPaint = Button("color", "color", top.transform, "PAINT");
             root.topBarRef = top;
 
-            UIGarageBottomBar bottom = Ui<UIGarageBottomBar>("BottomBar", r, 6.4f, 0.5f, 1280, 100);
+            UIGarageBottomBar bottom = Place(Ui<UIGarageBottomBar>("BottomBar", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.ButtomCenter, 0, 50);
             bottom.rootRef = root;
             bottom.labelWallet = Text("wallet_title", bottom.transform);
             bottom.valueDollars = Text("wallet_dollars", bottom.transform);
@@ -200,7 +202,7 @@ namespace GameHost
             bottom.btnList = Button("list", "list", bottom.transform, "BIKES", true);
             root.botomBarRef = bottom;
 
-            UIScreenCarList list = Ui<UIScreenCarList>("CarList", r, 0, 0, 1280, 600);
+            UIScreenCarList list = Place(Ui<UIScreenCarList>("CarList", r, 0, 0, 1280, 600), GameObject2D.ScreenPoint.ButtomLeft);
             list.rootRef = root;
             list.icons = new Sprite[Bikes];
             list.btnItems = new UICarItem[Bikes];
@@ -213,7 +215,7 @@ namespace GameHost
 
             root.panelSkillsRef = SkillsPanel(r);
 
-            UIPanelUpgrade upgrade = Ui<UIPanelUpgrade>("Upgrade", r, 3f, 3.6f, 500, 500);
+            UIPanelUpgrade upgrade = Place(Ui<UIPanelUpgrade>("Upgrade", r, 0, 0, 500, 500), GameObject2D.ScreenPoint.MiddleLeft, 300);
             upgrade.rootRef = root;
             upgrade.title = Text("upgrade_title", upgrade.transform);
             upgrade.description = Text("upgrade_description", upgrade.transform);
@@ -232,7 +234,7 @@ namespace GameHost
 
             root.panelInAppRef = InApp(r);
 
-            UIPanelColors colors = Ui<UIPanelColors>("Colors", r, 6.4f, 1.5f, 1280, 200);
+            UIPanelColors colors = Place(Ui<UIPanelColors>("Colors", r, 0, 0, 1280, 200), GameObject2D.ScreenPoint.ButtomCenter, 0, 150);
             colors.rootRef = root;
             UIButton paint = Button("color_button", "paint", null, "");
             UnityEngine.Host.MakePrefab(paint.gameObject);
@@ -249,21 +251,21 @@ namespace GameHost
             UIRootShowroom root = Obj("UIRootShowroom", ui).AddComponent<UIRootShowroom>();
             Transform r = root.transform;
 
-            root.topBarRef = Ui<UIShowroomTopBar>("TopBar", r, 6.4f, 6.7f, 1280, 100);
+            root.topBarRef = Place(Ui<UIShowroomTopBar>("TopBar", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.TopCenter, 0, -50);
             Text("showroom_title", root.topBarRef.transform, "SHOWROOM");
 
-            UIShowroomBottomBar bottom = Ui<UIShowroomBottomBar>("BottomBar", r, 6.4f, 0.5f, 1280, 100);
+            UIShowroomBottomBar bottom = Place(Ui<UIShowroomBottomBar>("BottomBar", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.ButtomCenter, 0, 50);
             bottom.btnPurchase = Button("buy", "buy", bottom.transform);
             bottom.labelWallet = Text("wallet_title", bottom.transform);
             bottom.valueDollars = Text("wallet_dollars", bottom.transform);
             bottom.valueCredits = Text("wallet_credits", bottom.transform);
             root.bottomBarRef = bottom;
 
-            root.btnPrev = Button("left", "left", r, null, false, 1f, 3.6f);
-            root.btnNext = Button("right", "right", r, null, false, 11.8f, 3.6f);
+            root.btnPrev = Place(Button("left", "left", r), GameObject2D.ScreenPoint.MiddleLeft, 100);
+            root.btnNext = Place(Button("right", "right", r), GameObject2D.ScreenPoint.MiddleRight, -100);
             root.skillsRef = SkillsPanel(r);
 
-            UIPanelMoney money = Ui<UIPanelMoney>("Money", r, 9f, 3.6f, 500, 400);
+            UIPanelMoney money = Place(Ui<UIPanelMoney>("Money", r, 0, 0, 500, 400), GameObject2D.ScreenPoint.MiddleRight, -380);
             money.rootRef = root;
             money.sprites = new Sprite[0];
             money.dollars = Button<UIMoney>("pay_dollars", "pay", money.transform);
@@ -274,7 +276,7 @@ namespace GameHost
             money.valCredits = Text("money_credits", money.transform);
             root.purchaseRef = money;
 
-            UIScreenSkills screen = Ui<UIScreenSkills>("ScreenSkills", r);
+            UIScreenSkills screen = Place(Ui<UIScreenSkills>("ScreenSkills", r), GameObject2D.ScreenPoint.ButtomLeft);
             screen.rootRef = root;
             screen.panelSkillsRef = root.skillsRef;
             screen.panelMoneyRef = money;
@@ -285,7 +287,7 @@ namespace GameHost
 
             root.panelInAppRef = InApp(r);
 
-            UIMessages warning = Ui<UIMessages>("Warning", r, 6.4f, 2f);
+            UIMessages warning = Place(Ui<UIMessages>("Warning", r), GameObject2D.ScreenPoint.ButtomCenter, 0, 200);
             warning.rootRef = root;
             warning.txtWarning = Text("warning", warning.transform);
             root.msgRef = warning;
@@ -328,25 +330,25 @@ namespace GameHost
             UIRootInGame root = Obj("UIRootInGame", ui).AddComponent<UIRootInGame>();
             Transform r = root.transform;
 
-            UICarboard board = Ui<UICarboard>("Carboard", r, 6.4f, 1f, 1280, 200);
+            UICarboard board = Place(Ui<UICarboard>("Carboard", r, 0, 0, 1280, 200), GameObject2D.ScreenPoint.ButtomCenter, 0, 100);
             UIClockBoard clock = Obj("Clock", board.transform).AddComponent<UIClockBoard>();
             clock.needle = Obj("needle", clock.transform).transform;
             clock.valSpeed = Text("speed", clock.transform);
             root.btnSwitchCamRef = Button("switch", "switch", board.transform);
             root.carboardRef = board;
 
-            UITopBarRace bar = Ui<UITopBarRace>("RaceBar", r, 0, 6.7f, 1280, 100);
+            UITopBarRace bar = Place(Ui<UITopBarRace>("RaceBar", r, 0, 0, 1280, 100), GameObject2D.ScreenPoint.TopLeft, 0, -50);
             bar.srPlayer = Sprite("marker_player", bar.transform, 1f).transform;
             bar.srComputer = Sprite("marker_computer", bar.transform, 1f).transform;
             root.topBarRaceRef = bar;
 
-            UIStartScreen start = Ui<UIStartScreen>("StartScreen", r, 6.4f, 4f, 400, 300);
+            UIStartScreen start = Place(Ui<UIStartScreen>("StartScreen", r, 0, 0, 400, 300), GameObject2D.ScreenPoint.MiddleCenter, 0, 40);
             start.txt = Text("countdown", start.transform);
             start.sr = Sprite("lights", start.transform);
             start.semaphores = semaphores;
             root.startScreenRef = start;
 
-            UIPanelEndRace end = Ui<UIPanelEndRace>("EndRace", r, 6.4f, 3.6f, 800, 500);
+            UIPanelEndRace end = Place(Ui<UIPanelEndRace>("EndRace", r, 0, 0, 800, 500), GameObject2D.ScreenPoint.MiddleCenter);
             end.btnRestart = Button("restart", "restart", end.transform);
             end.btnFinish = Button("finish", "finish", end.transform);
             end.title = Text("result", end.transform);
@@ -355,12 +357,12 @@ namespace GameHost
             end.valRewardCredits = Text("reward_credits", end.transform);
             root.panelEndRaceRef = end;
 
-            UIPanelDifficulty difficulty = Ui<UIPanelDifficulty>("Difficulty", r, 6.4f, 3.6f, 800, 500);
+            UIPanelDifficulty difficulty = Place(Ui<UIPanelDifficulty>("Difficulty", r, 0, 0, 800, 500), GameObject2D.ScreenPoint.MiddleCenter);
             difficulty.btns = new[] { Button("easy", "easy", difficulty.transform), Button("medium", "medium", difficulty.transform), Button("hard", "hard", difficulty.transform) };
             root.panelDifficultyRef = difficulty;
 
-            root.btnExitRef = Button("exit", "exit", r, null, false, 12f, 6.7f);
-            UIClockNitro nitro = Button<UIClockNitro>("nitro", "nitro", r, "", false, 1.5f, 1.5f);
+            root.btnExitRef = Place(Button("exit", "exit", r), GameObject2D.ScreenPoint.TopRight, -80, -50);
+            UIClockNitro nitro = Place(Button<UIClockNitro>("nitro", "nitro", r, ""), GameObject2D.ScreenPoint.ButtomLeft, 150, 150);
             nitro.srBar = Sprite("bar", nitro.transform);
             nitro.srGlow = Sprite("glow", nitro.transform);
             root.btnNitro = nitro;

@@ -81,26 +81,23 @@ public class DataTests
     [Theory]
     [InlineData(1280, 720, Camera2D.ScreenRatio.r16_9, 3.6f)]
     [InlineData(1024, 768, Camera2D.ScreenRatio.r4_3, 3.84f)]
-    public void J17_LayoutFollowsTheScreenSize(int width, int height, Camera2D.ScreenRatio ratio, float size)
+    public void J17_MainSceneBarsFollowTheScreenSize(int width, int height, Camera2D.ScreenRatio ratio, float size)
     {
         using (Game game = new Game())
         {
             UnityEngine.Host.SetScreen(width, height);
             Application.LoadLevel("Main");
-            game.Do("wait 0.1");
+            game.Do("wait 1");
             Assert.Equal(ratio, Camera2D.Instance.Ratio);
             Assert.Equal(size, Camera2D.Instance.camera.orthographicSize, 3);
             Assert.Equal(new Vector3(width / 100f, height / 100f, 0), Camera2D.Instance.TopRight);
 
-            GameObject go = new GameObject("item");
-            GameObject2D item = go.AddComponent<GameObject2D>();
-            item.itemWidth = 200;
-            item.screenPoint = GameObject2D.ScreenPoint.TopRight;
-            item.offsetPosition = new Vector2(-10, 0);
-            item.Init();
-            Assert.Equal(height / 1080f, go.transform.localScale.x, 3);
-            Assert.Equal(Mathf.RoundToInt(200 * height / 1080f), (int)item.Width);
-            Assert.Equal(width / 100f * 0.9f, go.transform.localPosition.x, 3);
+            GameObject2D top = Game.Find<UIBarTop>().go2D;
+            GameObject2D bottom = Game.Find<UIBarBottom>().go2D;
+            Assert.Equal(height, top.Y + top.Height / 2, 0);
+            Assert.Equal(0, bottom.Y - bottom.Height / 2, 0);
+            Assert.Equal(height / 720f, top.transform.localScale.y, 3);
+            Assert.Equal(height / 720f, bottom.transform.localScale.y, 3);
         }
     }
 

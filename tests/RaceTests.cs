@@ -64,7 +64,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void HardComputerBeatsARiderWhoNeverShiftsAndPaysNothing()
+    public void HardComputerBeatsARiderWhoNeverShiftsAndPaysNothingThenRestartAndExit()
     {
         using (Game game = new Game())
         {
@@ -77,6 +77,12 @@ public class RaceTests
             Assert.Equal(1100, DataManager.Instance.MyDollars);
             Assert.Equal(0, DataManager.Instance.GetCheckPointValue(0));
             Assert.Equal(DataManager.RACES_PER_DAY - 1, DataManager.Instance.racesLeft());
+
+            game.Do("tap restart", "wait 1.5");
+            Assert.Equal("Map1", Application.loadedLevelName);
+            Assert.True(game.Shown("easy"));
+            game.Do("tap easy", "wait 3.5", "tap exit", "wait 1.5");
+            Assert.Equal("Main", Application.loadedLevelName);
         }
     }
 
@@ -159,22 +165,6 @@ public class RaceTests
             Assert.InRange(Camera.main.transform.eulerAngles.y, 268f, 272f);
             game.Do("tap switch", "wait 1.5");
             Assert.True(InGameManager.Instance.buildings.activeSelf);
-        }
-    }
-
-    [Fact]
-    public void RestartReloadsTheSameMapAndExitFadesToMain()
-    {
-        using (Game game = new Game())
-        {
-            DataStorage.getInstance().RaceType = DataStorage.EnumRaceType.Quick;
-            Start(game, "Map2", "hard");
-            Ride(game, false);
-            game.Do("wait 0.5", "tap restart", "wait 1.5");
-            Assert.Equal("Map2", Application.loadedLevelName);
-            Assert.True(game.Shown("easy"));
-            game.Do("tap easy", "wait 3.5", "tap exit", "wait 1.5");
-            Assert.Equal("Main", Application.loadedLevelName);
         }
     }
 }

@@ -195,13 +195,10 @@ namespace UnityEngine
 
 		internal static void Step(MonoBehaviour mb, Coroutine c)
 		{
-			c.waitingFor = null;
 			if (!c.routine.MoveNext()) { c.done = true; mb.coroutines.Remove(c); return; }
 			object y = c.routine.Current;
 			c.startedFrame = Time.frameCount;
 			if (y is WaitForSeconds) c.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
-			else if (y is Coroutine) { c.waitingFor = (Coroutine)y; c.resumeAt = Time.time; }
-			else if (y is IEnumerator) { c.waitingFor = mb.StartCoroutine((IEnumerator)y); c.resumeAt = Time.time; }
 			else c.resumeAt = Time.time;
 		}
 
@@ -235,7 +232,6 @@ namespace UnityEngine
 				foreach (Coroutine c in mb.coroutines.ToArray())
 				{
 					if (c.done || mb.destroyed || c.startedFrame >= Time.frameCount || Time.time < c.resumeAt) continue;
-					if (c.waitingFor != null && !c.waitingFor.done) continue;
 					Step(mb, c);
 				}
 			}
@@ -256,7 +252,7 @@ namespace UnityEngine
 			Action builder;
 			if (!scenes.TryGetValue(level, out builder)) throw new ArgumentException("Level '" + level + "' is not registered");
 			foreach (GameObject go in Live())
-				if (!go.destroyed && go.transform.parentRef == null && !go.keep) DestroyNow(go);
+				if (!go.destroyed && go.transform.parentRef == null) DestroyNow(go);
 			foreach (GameObject go in all.ToArray()) if (go.prefab) all.Remove(go);
 			Application.loadedLevelName = level;
 			holdAwake = true;

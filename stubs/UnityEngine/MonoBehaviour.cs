@@ -20,7 +20,6 @@ namespace UnityEngine
 		internal string methodName;
 		internal float resumeAt;
 		internal bool done;
-		internal Coroutine waitingFor;
 		internal long startedFrame;
 	}
 

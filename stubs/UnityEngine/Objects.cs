@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		string _name = "";
 		internal bool destroyed;
-		internal bool keep;
 
 		public string name
 		{
@@ -30,11 +29,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { if (obj != null) Engine.QueueDestroy(obj); }
 		public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
-			if (go != null) go.transform.root.gameObject.keep = true;
-		}
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
@@ -190,7 +184,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
 		public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 

@@ -72,10 +72,9 @@ namespace UnityEngine
 		public bool loop;
 		public bool playOnAwake = true;
 		public float dopplerLevel = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
+		public void Play() { }
 		public void Play(ulong delay) { Play(); }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class Rigidbody : Component
@@ -92,7 +91,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float farClipPlane = 1000f;
-		public float fieldOfView = 60f;
 
 		/// <summary>The enabled camera tagged MainCamera, active in hierarchy.</summary>
 		public static Camera main
@@ -112,7 +110,7 @@ namespace UnityEngine
 		{
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float aspect = (float)Screen.width / Screen.height;
-			float halfH = orthographic ? orthographicSize : Mathf.Max(l.z, 1e-4f) * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float halfH = orthographicSize;
 			float halfW = halfH * aspect;
 			return new Vector3((l.x / halfW + 1) * Screen.width / 2, (l.y / halfH + 1) * Screen.height / 2, l.z);
 		}

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
 		internal static void Advance(float dt)
@@ -110,7 +109,6 @@ namespace UnityEngine
 		public static void SetMouse(Vector3 position, bool held) { Input.mousePosition = position; Input.mouseHeld = held; }
 		/// <summary>The key reads as pressed during the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.pending.Add(key); }
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetPersistentDataPath(string path) { Application.persistentDataPath = path; }
 		public static bool QuitRequested { get { return Application.quit; } }

@@ -280,22 +280,24 @@ public class Camera2D : MonoBehaviour {
 	}
 	ScreenRatio GetAspectRatio() {
 		float t = _screen2D.Width / _screen2D.Height;
+		// Printed with a dot whatever the device's locale, as the prefixes below are written.
+		string ratio = t.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		// Guards Substring against short strings. A whole ratio such as 2 prints as "2" and
 		// becomes Other.
-		if (t.ToString().Length < 3) {
+		if (ratio.Length < 3) {
 			return ScreenRatio.Other;
 		}
 		// Classifies by the first three characters, so any ratio printing as 1.5x, for example
 		// 1.55, counts as r3_2.
-		if (t.ToString().Substring (0, 3) == "1.5") {
+		if (ratio.Substring (0, 3) == "1.5") {
 			return ScreenRatio.r3_2;
-		} else if (t.ToString().Substring (0, 3) == "1.3") {
+		} else if (ratio.Substring (0, 3) == "1.3") {
 			return ScreenRatio.r4_3;
-		} else if (t.ToString().Substring (0, 3) == "1.2") {
+		} else if (ratio.Substring (0, 3) == "1.2") {
 			return ScreenRatio.r5_4;
-		} else if (t.ToString().Substring (0, 3) == "1.7") {
+		} else if (ratio.Substring (0, 3) == "1.7") {
 			return ScreenRatio.r16_9;
-		} else if (t.ToString().Substring (0, 3) == "1.6") {
+		} else if (ratio.Substring (0, 3) == "1.6") {
 			return ScreenRatio.r16_10;
 		} else {
 			return ScreenRatio.Other;

@@ -139,7 +139,8 @@ public class Randomizer
 	}
 	public static int normalizeFloat(float initialValue, int decimals){
 		
-		string[] parts=initialValue.ToString().Split(new char[]{'.'});
+		// Fixed-point with a dot whatever the locale, so the split finds the decimals.
+		string[] parts=initialValue.ToString("0.#########",System.Globalization.CultureInfo.InvariantCulture).Split(new char[]{'.'});
 		int initialZeroCount;
 		try{
 			initialZeroCount = parts[1].Length;

@@ -85,6 +85,8 @@ public class DataTests
     {
         using (Game game = new Game())
         {
+            // A device whose locale writes decimals with a comma.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             UnityEngine.Host.SetScreen(width, height);
             Application.LoadLevel("Main");
             game.Do("wait 1");
@@ -99,10 +101,11 @@ public class DataTests
             Assert.Equal(height / 720f, top.transform.localScale.y, 3);
             Assert.Equal(height / 720f, bottom.transform.localScale.y, 3);
         }
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 
     [Fact]
-    public void RandomizerGivesEachNumberOnceUntilReset()
+    public void RandomizerGivesEachNumberOnceUntilResetAndReadsFloatsInAnyLocale()
     {
         Randomizer r = new Randomizer(1, 5);
         int sum = 0;
@@ -112,5 +115,10 @@ public class DataTests
         Assert.Throws<Exception>(() => r.getRandom());
         r.reset();
         Assert.InRange(r.getRandom(), 1, 5);
+
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        Assert.Equal(125, Randomizer.normalizeFloat(1.25f, 2));
+        Assert.Equal(1, Randomizer.normalizeFloat(0.00001f, 5));
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 }

@@ -83,7 +83,8 @@ public class CarAudio : MonoBehaviour {
 
 		Debug.Log("Playing start");
 		
-		engineSource.Play((ulong)(startSound.length+ENGINE_DELAY));
+		// The delay is counted in samples at 44100 Hz: the loop starts after the start clip.
+		engineSource.Play((ulong)((startSound.length+ENGINE_DELAY)*44100));
 		startTime = Time.unscaledTime;
 	}
 }

@@ -73,6 +73,7 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public float dopplerLevel = 1f;
 		public void Play() { }
+		/// <summary>As Unity's: the delay is in samples at 44100 Hz. Nothing is heard here.</summary>
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { }
 	}

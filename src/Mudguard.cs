@@ -13,9 +13,9 @@ public class Mudguard : MonoBehaviour
     private void Start()
     {
         originalRotation = transform.localRotation; // Gets the local rotation of itself
-        // The offset is taken once, in world space, and Update adds it unchanged. Because of that,
-        // wheel must be assigned before Start.
-        offset = transform.position - wheel.wheelModel.transform.position; // Sets the offset variable to the distance between itself and the wheel's model
+        // The offset is taken once, in the car's frame, and Update turns it with the car. Because
+        // of that, wheel must be assigned before Start.
+        offset = Quaternion.Inverse(wheel.car.transform.rotation) * (transform.position - wheel.wheelModel.transform.position); // Sets the offset variable to the distance between itself and the wheel's model
     }
 
     private void Update()
@@ -24,6 +24,6 @@ public class Mudguard : MonoBehaviour
         transform.localRotation = originalRotation * Quaternion.Euler(0, wheel.car.CurrentSteerAngle, 0);
 
         //Set the position to be the same as the position of the wheel's model + its offset
-        transform.position = wheel.wheelModel.transform.position + offset;
+        transform.position = wheel.wheelModel.transform.position + wheel.car.transform.rotation * offset;
     }
 }

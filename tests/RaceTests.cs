@@ -153,7 +153,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void SwitchTurnsTheCameraAndHidesTheBuildingsOnTheOtherSide()
+    public void SwitchTurnsTheCameraAndHidesTheBuildingsOnTheOtherSideAndMudguardsLeanWithTheBike()
     {
         using (Game game = new Game())
         {
@@ -165,6 +165,13 @@ public class RaceTests
             Assert.InRange(Camera.main.transform.eulerAngles.y, 268f, 272f);
             game.Do("tap switch", "wait 1.5");
             Assert.True(InGameManager.Instance.buildings.activeSelf);
+
+            // A mudguard keeps its place at its wheel when the bike leans.
+            Transform bike = InGameManager.Instance.Player.transform, wheel = bike.FindChild("wheel_front");
+            Vector3 offset = Quaternion.Inverse(bike.rotation) * (wheel.FindChild("mudguard").position - wheel.FindChild("model").position);
+            bike.rotation = bike.rotation * Quaternion.Euler(0, 0, 30);
+            game.Do("wait 0.1");
+            Assert.True(Vector3.Distance(bike.rotation * offset, wheel.FindChild("mudguard").position - wheel.FindChild("model").position) < 0.001f);
         }
     }
 }

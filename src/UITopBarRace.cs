@@ -92,9 +92,9 @@ public class UITopBarRace : UI
 
     float GetTimeLinePos(Vector3 pos)
     {
-        // Race progress along z as a fraction of LengthRace. Example: a fraction of 0.5 places the
-        // marker halfway along lengthTimeLine.
-        float temp1 = pos.z + InGameManager.Instance.StartLine.position.z;
+        // Race progress along z from the start line as a fraction of LengthRace. Example: a
+        // fraction of 0.5 places the marker halfway along lengthTimeLine.
+        float temp1 = pos.z - InGameManager.Instance.StartLine.position.z;
         float temp2 = temp1 / InGameManager.Instance.LengthRace;
         return startPosTimeLine + temp2 * lengthTimeLine;
     }

@@ -87,15 +87,21 @@ public class RaceTests
     }
 
     [Fact]
-    public void QuickRaceWinPaysNoRewardAndUnlocksNothing()
+    public void QuickRaceEndsAtTheFinishLineAndItsWinPaysNoRewardAndUnlocksNothing()
     {
         using (Game game = new Game())
         {
             DataStorage.getInstance().RaceType = DataStorage.EnumRaceType.Quick;
             Start(game, "Map2", "medium");
             Assert.Equal(InGameManager.Difficulty.Medium, InGameManager.Instance.LevelOfDifficulty);
+            // A track whose start line is not at z 0: the race ends at its finish line.
+            Vector3 ahead = new Vector3(0, 0, 100);
+            InGameManager.Instance.transform.position += ahead;
+            InGameManager.Instance.Player.transform.position += ahead;
+            InGameManager.Instance.Computer.transform.position += ahead;
             game.Do("wait 8.5");
             Ride(game, true);
+            Assert.InRange(Player.transform.position.z, InGameManager.Instance.FinishLine.position.z, InGameManager.Instance.FinishLine.position.z + 3);
             game.Do("wait 0.5");
             Assert.Equal("YOU  WON", game.Text("result"));
             Assert.Equal(1100, DataManager.Instance.MyDollars);

@@ -54,6 +54,7 @@ public class ComputerControl : MonoBehaviour
         switch (difficulty)
         {
             // Only UP events are acted on at every level, so down-shift events change nothing.
+            // A new UP cancels a shift still waiting, so one event raises the gear once.
             case Difficulty.EASY:
 
                 if (type == CarController.ShiftType.UP)
@@ -62,17 +63,17 @@ public class ComputerControl : MonoBehaviour
                     // the rest wait 2 s. lastNumber rereads the same draw.
                     if (rand.getRandom() < 30)
                     {
-                        StopCoroutine("doShift");
+                        StopAllCoroutines();
                         StartCoroutine(doShift(3, 1));
                     }
                     else if ( rand.lastNumber >= 30 && rand.lastNumber < 80)
                     {
-                        StopCoroutine("doShift");
+                        StopAllCoroutines();
                         StartCoroutine(doShift(2.5f, 1));
                     }
                     else
                     {
-                        StopCoroutine("doShift");
+                        StopAllCoroutines();
                         StartCoroutine(doShift(2, 1));
                     }
 
@@ -85,7 +86,7 @@ public class ComputerControl : MonoBehaviour
 
                 if (type == CarController.ShiftType.UP)
                 {
-                    StopCoroutine("doShift");
+                    StopAllCoroutines();
                     StartCoroutine(doShift(1.5f, 1));
                 }
 
@@ -95,7 +96,7 @@ public class ComputerControl : MonoBehaviour
 
                 if (type == CarController.ShiftType.UP)
                 {
-                    StopCoroutine("doShift");
+                    StopAllCoroutines();
                     StartCoroutine(doShift(0.1f, 1));
                 }
                 

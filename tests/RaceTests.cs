@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text.RegularExpressions;
 using GameHost;
 using UnityEngine;
@@ -70,6 +71,15 @@ public class RaceTests
         {
             DataStorage.getInstance().RaceType = DataStorage.EnumRaceType.Career;
             Start(game, "Map1", "hard");
+            // Two shift points within the computer's delay give one shift.
+            game.Do("wait 8.7");
+            CarController computer = InGameManager.Instance.Computer.GetComponent<CarController>();
+            MethodInfo raise = typeof(CarController).GetMethod("Raise", BindingFlags.NonPublic | BindingFlags.Instance);
+            raise.Invoke(computer, new object[] { CarController.ShiftType.UP });
+            game.Do("wait 0.0333");
+            raise.Invoke(computer, new object[] { CarController.ShiftType.UP });
+            game.Do("wait 0.3");
+            Assert.Equal(1, computer.GearNum);
             Ride(game, false);
             game.Do("wait 0.5");
             Assert.Equal("YOU  LOSE", game.Text("result"));

@@ -13,7 +13,7 @@ public class Semaphore : MonoBehaviour {
 	
 	public void ShowColor(int index){
 		if(index>0){
-			if(this.audio.clip ==null){
+			if(this.audio.clip !=audioClip){
 				this.audio.clip = audioClip;
 			}
 			this.audio.Play();

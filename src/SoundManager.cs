@@ -42,7 +42,8 @@ public class SoundManager : MonoBehaviour
 	{
 		foreach(GameObject audio in GameObject.FindGameObjectsWithTag("Sound"))
 			{
-				audio.audio.Play();
+				// Only looping sources, the music, start again; effects are not replayed.
+				if (audio.audio.loop) audio.audio.Play();
 				audio.audio.volume  = 1;
 			}
 	}

@@ -86,9 +86,8 @@ public class UIClockNitro : UIButton
 
         InGameManager.Instance.IsUsingNitro(true);
 
-        // The bar empties over loadDuration, while EmptyTank waits unloadDuration; with both at 2
-        // they match.
-        iTween.ScaleTo(srBar.gameObject, iTween.Hash("x", 0, "islocal", true, "time", loadDuration, "easetype", iTween.EaseType.linear));
+        // The bar empties over unloadDuration, the time EmptyTank waits.
+        iTween.ScaleTo(srBar.gameObject, iTween.Hash("x", 0, "islocal", true, "time", unloadDuration, "easetype", iTween.EaseType.linear));
         _isFullLoaded = false;
         // _isOutOf is never reset here, so one tank per race.
         _isOutOf = true;

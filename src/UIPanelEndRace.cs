@@ -50,12 +50,12 @@ public class UIPanelEndRace : UI
         // valid.
         if (temp.IndexOf(".") < 0) temp += ".0";
         // Takes the point plus one digit. Example: 75.36 gives ".3", 75 seconds gives 1 minute 15
-        // seconds, shown as "1:15:.3 min".
+        // seconds, shown as "1:15:.3 min"; 65.36 shows as "1:05:.3 min".
         string strDecimals = temp.Substring(temp.IndexOf("."), 2);
         int seconds = int.Parse(temp.Substring(0, temp.IndexOf("."))) % 60;
         int minutes = int.Parse(temp.Substring(0, temp.IndexOf("."))) / 60;
         
-        valTime.Text = minutes + ":" + seconds + ":" + strDecimals + " min";
+        valTime.Text = minutes + ":" + seconds.ToString("00") + ":" + strDecimals + " min";
     }
 
     void HandleClick(UIButton btn)
@@ -87,7 +87,7 @@ public class UIPanelEndRace : UI
         DataStorage.getInstance().LoadScene("Main");
     }
 
-    void Ondestroy()
+    void OnDestroy()
     {
         btnRestart.Click -= HandleClick;
         btnFinish.Click -= HandleClick;

@@ -63,7 +63,7 @@ public class UIPanelMoney : UI
 							"CgkIkcbbkcMSEAIQBg",
 							"CgkIkcbbkcMSEAIQBw",
 							"CgkIkcbbkcMSEAIQCA",
-							"CgkIkcbbkcMSEAIQBg",
+							"CgkIkcbbkcMSEAIQCQ",
 							"CgkIkcbbkcMSEAIQCg",
 							"CgkIkcbbkcMSEAIQCw",
 							"CgkIkcbbkcMSEAIQDA",

@@ -30,8 +30,11 @@ public class UIGarageTopBar : UI {
 	private void HandleClick (UIButton btn) {
 		switch (btn.label) {
 		case "back":
-			// Starts the same fade-and-load coroutine as the Escape key.
-			StartCoroutine ("ILoadMain");
+			// Starts the same fade-and-load coroutine as the Escape key, once.
+			if (!tempBool) {
+				tempBool = true;
+				StartCoroutine ("ILoadMain");
+			}
 			break;
 			
 		case "wheels":
@@ -59,7 +62,7 @@ public class UIGarageTopBar : UI {
 	
 	void LateUpdate ()
 	{
-		// tempBool makes Escape start the load only once.
+		// tempBool makes Escape or back start the load only once.
 		if (Input.GetKeyDown (KeyCode.Escape) && !tempBool) {
 			tempBool = true;
 			StartCoroutine ("ILoadMain");

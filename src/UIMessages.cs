@@ -15,9 +15,11 @@ public class UIMessages : UI
         set 
         {
             txtWarning.Text = value;
-            // Setting an empty string only clears the text and starts no timer.
+            // Setting an empty string only clears the text and starts no timer; a new warning
+            // restarts the timer.
             if (value != string.Empty)
             {
+                StopCoroutine("IHideText");
                 StartCoroutine("IHideText");
             }
         }

@@ -101,5 +101,6 @@ public class UIScreenBiker : UI {
 	void OnDestroy(){
 		btnPrev.Click -= HandleClick;
 		btnNext.Click -= HandleClick;
+		btnOk.Click -= HandleClick;
 	}
 }

@@ -28,7 +28,7 @@ public class UIScreenCarList : UI
             else
             {
                 btnItems[i].Enable = false;
-                btnItems[i].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+                btnItems[i].GetComponent<SpriteRenderer>().color = Color.gray;
             }
         }
 

@@ -41,6 +41,7 @@ public class UIScreenSkills : UI
         switch (btn.label)
         {
             case "back":
+                tempBool = true;
                 Hide();
                 panelMoneyRef.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
                 SoundManager.Instance.FadeOut();
@@ -95,8 +96,8 @@ public class UIScreenSkills : UI
 
     void LateUpdate()
     {
-        // tempBool makes Escape trigger the exit only once, so repeated presses do not start
-        // several loads.
+        // tempBool makes Escape or back trigger the exit only once, so repeated presses do not
+        // start several loads.
         if (Input.GetKeyDown(KeyCode.Escape) && !tempBool)
         {
             tempBool = true;

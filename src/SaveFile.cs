@@ -91,6 +91,7 @@ public class SaveFile {
 	/// <param name="name">name of the flag</param>
 	/// <param name="val">value of the flag</param>
 	public void addFlag(string name, Vector3 val) {
+		checkFlag(name);
 		Flag flag = new Flag(name,FlagType.vector); //a new vector type flag is created
 		flag.x = val.x; // the flag is set according to value supplied
 		flag.y = val.y;
@@ -103,6 +104,7 @@ public class SaveFile {
 	/// <param name="name">name of the flag</param>
 	/// <param name="val">value of the flag</param>
 	public void addFlag(string name, float val) {
+		checkFlag(name);
 		Flag flag = new Flag(name,FlagType.floatingPoint);
 		flag.val = val;
 		flags.Add(flag);
@@ -113,6 +115,7 @@ public class SaveFile {
 	/// <param name="name">name of the flag</param>
 	/// <param name="val">value of the flag</param>
 	public void addFlag(string name, bool val) {
+		checkFlag(name);
 		Flag flag = new Flag(name,FlagType.boolean);
 		flag.swich = val;
 		flags.Add(flag);
@@ -123,6 +126,7 @@ public class SaveFile {
 	/// <param name="name">name of the flag</param>
 	/// <param name="text">value of the flag</param>
 	public void addFlag(string name, string text) {
+		checkFlag(name);
 		Flag flag = new Flag(name,FlagType.text);
 		flag.text = text;
 		flags.Add(flag);
@@ -133,6 +137,7 @@ public class SaveFile {
 	/// <param name="name">name of the flag</param>
 	/// <param name="val">value of the flag</param>
 	public void addFlag(string name, int val) {
+		checkFlag(name);
 		Flag flag = new Flag(name,FlagType.integer);
 		flag.intVal = val;
 		flags.Add(flag);
@@ -145,7 +150,7 @@ public class SaveFile {
 		for(int i = 0;i < flags.Count;i++) { //for each flag
 			Flag flag=flags[i];
 			xmlContent+="    <flag>\r\n";
-			xmlContent+="        <name>"+flag.flagName+"</name>\r\n";
+			xmlContent+="        <name>"+System.Security.SecurityElement.Escape(flag.flagName)+"</name>\r\n";
 			xmlContent+="        <type>"+(int)(flag.type)+"</type>\r\n";
 			switch(flag.type){
 			case FlagType.boolean:
@@ -203,8 +208,9 @@ public class SaveFile {
 			throw new Exception("Save dose not exist!");
 		}
 		TextReader textFile = new StreamReader(Application.persistentDataPath+"/"+SoftName+"/"+fName+".sav");
-		string filecontent = Decrypt(textFile.ReadToEnd());
+		string filecontent = textFile.ReadToEnd();
 		textFile.Close();
+		filecontent = Decrypt(filecontent);
 		try{
 			doc.Load(new MemoryStream(utf.GetBytes(filecontent)));
 		}catch{
@@ -367,7 +373,7 @@ public class SaveFile {
 		}
 		int index = getFlagIndex(name);
 		Flag flag = new Flag(name,FlagType.vector);
-		if(flag.type != FlagType.vector) {
+		if(flags[index].type != FlagType.vector) {
 			throw new Exception("Wrong flag type");
 		}
 		flag.x = val.x;
@@ -391,7 +397,7 @@ public class SaveFile {
 		}
 		int index = getFlagIndex(name);
 		Flag flag = new Flag(name,FlagType.floatingPoint);
-		if(flag.type != FlagType.floatingPoint) {
+		if(flags[index].type != FlagType.floatingPoint) {
 			throw new Exception("Wrong flag type");
 		}
 		flag.val = val;
@@ -413,7 +419,7 @@ public class SaveFile {
 		}
 		int index = getFlagIndex(name);
 		Flag flag = new Flag(name,FlagType.boolean);
-		if(flag.type != FlagType.boolean) {
+		if(flags[index].type != FlagType.boolean) {
 			throw new Exception("Wrong flag type");
 		}
 		flag.swich = val;
@@ -435,7 +441,7 @@ public class SaveFile {
 		}
 		int index = getFlagIndex(name);
 		Flag flag = new Flag(name,FlagType.text);
-		if(flag.type != FlagType.text) {
+		if(flags[index].type != FlagType.text) {
 			throw new Exception("Wrong flag type");
 		}
 		flag.text = text;
@@ -457,7 +463,7 @@ public class SaveFile {
 		}
 		int index = getFlagIndex(name);
 		Flag flag = new Flag(name,FlagType.integer);
-		if(flag.type != FlagType.integer) {
+		if(flags[index].type != FlagType.integer) {
 			throw new Exception("Wrong flag type");
 		}
 		flag.intVal = val;
@@ -554,24 +560,28 @@ public class SaveFile {
 		content = "Number of flags: "+flagsArray.Length;
 		
 		foreach(Flag flag in flagsArray) {
-			content += "/rFlag #" + index + " (" + flag.flagName + ")";
+			content += "\r\nFlag #" + index + " (" + flag.flagName + ")";
 			
 			switch(flag.type) {
 			case FlagType.boolean:
-				content += "/r\t\tFlag type: boolean, value: " + flag.swich;
+				content += "\r\n\t\tFlag type: boolean, value: " + flag.swich;
 				break;
 			case FlagType.floatingPoint:
-				content += "/r\t\tFlag type: float, value: " + flag.val;
+				content += "\r\n\t\tFlag type: float, value: " + flag.val;
 				break;
 			case FlagType.text:
-				content += "/r\t\tFlag type: string, value: " + flag.text;
+				content += "\r\n\t\tFlag type: string, value: " + flag.text;
 				break;
 			case FlagType.vector:
 				Vector3 rVector = new Vector3(flag.x,flag.y,flag.z);
-				content += "/r\t\tFlag type: Vector3, value: " + rVector;
+				content += "\r\n\t\tFlag type: Vector3, value: " + rVector;
 				break;			
+			case FlagType.integer:
+				content += "\r\n\t\tFlag type: int, value: " + flag.intVal;
+				break;
 			}
-			content += "/rEnd flag #" + index + " (" + flag.flagName + ")";
+			content += "\r\nEnd flag #" + index + " (" + flag.flagName + ")";
+			index++;
 		}
 		
 		

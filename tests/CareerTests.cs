@@ -11,7 +11,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void J3_MapTakesTapsUpToOnePastTheLastReachedAndShowsStars()
+    public void MapTakesTapsUpToOnePastTheLastReachedAndShowsStars()
     {
         using (Game game = new Game())
         {
@@ -36,7 +36,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void J13_NextOpensTheShopWhenNoRacesAreLeftAndItsCloseBringsTheMenuBack()
+    public void NextOpensTheShopWhenNoRacesAreLeftAndItsCloseBringsTheMenuBack()
     {
         using (Game game = new Game())
         {
@@ -87,7 +87,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void J4_OptionsMarkWonRacesAndSelectTheNext()
+    public void OptionsMarkWonRacesAndSelectTheNext()
     {
         using (Game game = new Game())
         {
@@ -106,7 +106,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void J5_BikeScreenBrowsesAllBikesStartsOwnedOnesAndSendsToTheShowroomToBuy()
+    public void BikeScreenBrowsesAllBikesStartsOwnedOnesAndSendsToTheShowroomToBuy()
     {
         using (Game game = new Game())
         {

@@ -9,7 +9,7 @@ using Xunit;
 public class DataTests
 {
     [Fact]
-    public void J15_ProgressIsKeptAcrossLaunches()
+    public void ProgressIsKeptAcrossLaunches()
     {
         using (Game game = new Game())
         {
@@ -66,7 +66,7 @@ public class DataTests
     }
 
     [Fact]
-    public void J16_EveryTextComesFromTheResource()
+    public void EveryTextComesFromTheResource()
     {
         using (Game game = new Game())
         {
@@ -81,7 +81,7 @@ public class DataTests
     [Theory]
     [InlineData(1280, 720, Camera2D.ScreenRatio.r16_9, 3.6f)]
     [InlineData(1024, 768, Camera2D.ScreenRatio.r4_3, 3.84f)]
-    public void J17_MainSceneBarsFollowTheScreenSize(int width, int height, Camera2D.ScreenRatio ratio, float size)
+    public void MainSceneBarsFollowTheScreenSize(int width, int height, Camera2D.ScreenRatio ratio, float size)
     {
         using (Game game = new Game())
         {

@@ -25,7 +25,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J7_UpgradeIsBoughtSavedAndMakesTheBikeFaster()
+    public void UpgradeIsBoughtSavedAndMakesTheBikeFaster()
     {
         using (Game game = ToGarage())
         {
@@ -88,7 +88,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J8_PaintShowsAtOnceAndStaysWithTheBike()
+    public void PaintShowsAtOnceAndStaysWithTheBike()
     {
         using (Game game = ToGarage())
         {
@@ -104,7 +104,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J9_BikeListChoosesAnOwnedBikeKeptAfterARestart()
+    public void BikeListChoosesAnOwnedBikeKeptAfterARestart()
     {
         using (Game game = new Game())
         {

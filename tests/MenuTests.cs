@@ -3,11 +3,11 @@ using GameHost;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu's jobs: rider, menus, rewards, sound, exit, video ads.</summary>
+/// <summary>The main menu: rider, menus, rewards, sound, exit, video ads.</summary>
 public class MenuTests
 {
     [Fact]
-    public void J1_RiderIsChosenAtFirstLaunchAndKept()
+    public void RiderIsChosenAtFirstLaunchAndKept()
     {
         using (Game game = new Game(chooseRider: false))
         {
@@ -28,7 +28,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_MenusLeadToTheMapAndTheBikeScreenAndBack()
+    public void MenusLeadToTheMapAndTheBikeScreenAndBack()
     {
         using (Game game = new Game())
         {
@@ -50,7 +50,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_DailyRewardIsPaidOnceADayAndCountsTheDaysInARow()
+    public void DailyRewardIsPaidOnceADayAndCountsTheDaysInARow()
     {
         using (Game game = new Game())
         {
@@ -73,7 +73,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_FacebookPaysOnceAndOpensThePageEachTime()
+    public void FacebookPaysOnceAndOpensThePageEachTime()
     {
         using (Game game = new Game())
         {
@@ -89,7 +89,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_SoundOffIsKeptIntoTheRace()
+    public void SoundOffIsKeptIntoTheRace()
     {
         using (Game game = new Game())
         {
@@ -109,7 +109,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J14_ExitFadesThenQuits()
+    public void ExitFadesThenQuits()
     {
         using (Game game = new Game())
         {
@@ -123,7 +123,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J18_VideoAdPaysOnlyWhenItFinished()
+    public void VideoAdPaysOnlyWhenItFinished()
     {
         using (Game game = new Game())
         {

@@ -27,7 +27,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J6_CareerRaceFromTheMenuIsWonPaidAndUnlocksTheNextRace()
+    public void CareerRaceFromTheMenuIsWonPaidAndUnlocksTheNextRace()
     {
         using (Game game = new Game())
         {

@@ -13,7 +13,7 @@ public class ShowroomTests
     }
 
     [Fact]
-    public void J10_BrowseBuyAndSellABike()
+    public void BrowseBuyAndSellABike()
     {
         using (Game game = ToShowroom())
         {

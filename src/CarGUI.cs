@@ -7,7 +7,7 @@ public class CarGUI : MonoBehaviour
 {
 	
 	// m/s to mph conversion factor
-	const float MphtoMps = 2.237f;	
+	const float MpsToMph = 2.237f;	
 	
 	// Car being monitored
 	public CarController car;		
@@ -22,7 +22,7 @@ public class CarGUI : MonoBehaviour
 	void Update()
 	{
 		// Format the text to display
-		object[] args =	{ car.CurrentSpeed * MphtoMps,
+		object[] args =	{ car.CurrentSpeed * MpsToMph,
 							car.GearNum + 1,
 							car.NumGears,
 							car.RevsFactor,

@@ -70,7 +70,7 @@ public class GGSHelper
         }
     }
 
-    void badLogin1()
+    void badLogout()
     {
         Debug.Log("Dispatch bad logout!");
         if (InitEvent != null)

@@ -19,7 +19,7 @@ public class UIBarTop : UI
 
 	public Sprite[] sprites;
 
-	private ScreenType _cSreenType;
+	private ScreenType _cScreenType;
 	
 	public enum ScreenType{
 		Main,Race,Map,Checkpoint,SelectionCar
@@ -32,7 +32,7 @@ public class UIBarTop : UI
 	public ScreenType CurrentScreenType
 	{
 		set{
-			this._cSreenType = value;
+			this._cScreenType = value;
 
 			if(value == ScreenType.Race ||
 			   value == ScreenType.Map ||
@@ -43,7 +43,7 @@ public class UIBarTop : UI
 				HideArrowBtns();
 			}
 		}
-		get{ return this._cSreenType; }
+		get{ return this._cScreenType; }
 	}
 
 	void Start(){
@@ -168,16 +168,16 @@ public class UIBarTop : UI
 			// Disabling the other arrow for 0.5 s stops a second tap landing while the screens are
 			// tweening.
 			StartCoroutine(HideNext());
-			if(_cSreenType == ScreenType.Race){
+			if(_cScreenType == ScreenType.Race){
 				rootRef.sRaceRef.Hide();
 				rootRef.sMainRef.Show();
-			}else if(_cSreenType == ScreenType.Map){
+			}else if(_cScreenType == ScreenType.Map){
 				rootRef.sMapRef.Hide();
 				rootRef.sRaceRef.Show();
-			}else if(_cSreenType == ScreenType.Checkpoint){
+			}else if(_cScreenType == ScreenType.Checkpoint){
 				rootRef.sCheckpointRef.Hide();
 				rootRef.sMapRef.Show();
-			}else if(_cSreenType == ScreenType.SelectionCar){
+			}else if(_cScreenType == ScreenType.SelectionCar){
 				rootRef.sCarRef.Hide();
 				
 				// Going back from car selection returns to checkpoints only in Career. Other race
@@ -191,7 +191,7 @@ public class UIBarTop : UI
 			break;
 		case "next":
 			StartCoroutine(HideBack());
-			if(_cSreenType == ScreenType.Map){
+			if(_cScreenType == ScreenType.Map){
 				rootRef.sMapRef.Hide(); 
 				// With no races left, the in-app panel opens instead of the checkpoint screen, and
 				// the map has already been hidden.
@@ -201,10 +201,10 @@ public class UIBarTop : UI
 					rootRef.panelInAppRef.Show();
 				}
 
-			}else if(_cSreenType == ScreenType.Checkpoint){
+			}else if(_cScreenType == ScreenType.Checkpoint){
 				rootRef.sCheckpointRef.Hide();
 				rootRef.sCarRef.Show();
-			}else if(_cSreenType == ScreenType.SelectionCar){
+			}else if(_cScreenType == ScreenType.SelectionCar){
 				// On car selection, next does not change screen. It swaps itself for the start
 				// button.
 				btnStart.Show (true, 0.25f, 0, iTween.EaseType.easeInBack);
@@ -229,14 +229,14 @@ public class UIBarTop : UI
 		
 		// Race and SelectionCar get no next arrow, because their screens drive progress
 		// themselves. Start appears only on SelectionCar.
-		if(_cSreenType == ScreenType.Race ||
-		   _cSreenType == ScreenType.SelectionCar){
+		if(_cScreenType == ScreenType.Race ||
+		   _cScreenType == ScreenType.SelectionCar){
 			btnNext.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
 		}else{
 			btnNext.Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
 		}
 		
-		if(_cSreenType == ScreenType.SelectionCar){
+		if(_cScreenType == ScreenType.SelectionCar){
 			btnStart.Show (true, 0.25f, 0, iTween.EaseType.easeInBack);
 		}else{
 			btnStart.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);

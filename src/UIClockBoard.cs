@@ -9,7 +9,7 @@ public class UIClockBoard : MonoBehaviour
     public UIText valSpeed;
     private float cProcRot = 80;
     private bool enableOffset = true;
-    private float offsetAmmount = 0.04f;
+    private float offsetAmount = 0.04f;
 
     #region ENGINE
     void LateUpdate()
@@ -27,7 +27,7 @@ public class UIClockBoard : MonoBehaviour
         {
             // Lower gears push the needle further: in gear 0 at 100 the offset is (4-0)*0.04*100 =
             // 16, giving 116.
-            Vector3 offsetAux = ((4 - InGameManager.Instance.Player.GetComponent<CarController>().GearNum) * offsetAmmount) * cProcRot * Vector3.forward;
+            Vector3 offsetAux = ((4 - InGameManager.Instance.Player.GetComponent<CarController>().GearNum) * offsetAmount) * cProcRot * Vector3.forward;
             Vector3 vAux = (cProcRot + offsetAux.z) * Vector3.forward;
             // Negated because positive Z rotation turns counter-clockwise, while a dial turns
             // clockwise.

@@ -63,14 +63,14 @@ public class UIMap : UI {
 		}
 
 		_cPoint= value;
-		ChangeFoncusPoint(Direction.None);
+		ChangeFocusPoint(Direction.None);
 	}
 	
 	/// <summary>
 	/// Moves the highlight and stores _cPoint as SelectedCheckpoint. It returns true when the new
 	/// point is within reach, meaning below LastReachedCheckpoint + 1.
 	/// </summary>
-	public bool ChangeFoncusPoint(Direction dir)
+	public bool ChangeFocusPoint(Direction dir)
 	{
 		if(_cPoint == -1) _cPoint= 0;
 

@@ -121,8 +121,8 @@ public class UIPanelUpgrade : UI
     public void UpdateText()
     {
         // Car data is reloaded from XML each time the text updates.
-        HandlingXML hXmml = new HandlingXML();
-        RepCar repInfo = hXmml.carReps[CarManager.Instance.CurrentCar.Index];
+        HandlingXML handXML = new HandlingXML();
+        RepCar repInfo = handXML.carReps[CarManager.Instance.CurrentCar.Index];
         description.LengthMax = 30;
         switch (cBtn)
         {

@@ -41,7 +41,7 @@ public class UIScreenMap : UI
             case "left":
                 // If the move fails, the Next buttons are hidden first. The checks below can then
                 // show them again.
-                if(mapRef.ChangeFoncusPoint(UIMap.Direction.Prev))
+                if(mapRef.ChangeFocusPoint(UIMap.Direction.Prev))
                 {
                     rootRef.barTopRef.btnNext.Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
                     btnsRef[1].Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
@@ -69,7 +69,7 @@ public class UIScreenMap : UI
                 break;
 
             case "right":
-                if(mapRef.ChangeFoncusPoint(UIMap.Direction.Next))
+                if(mapRef.ChangeFocusPoint(UIMap.Direction.Next))
                 {
                     rootRef.barTopRef.btnNext.Show(true, 0.25f, 0, iTween.EaseType.easeInBack);
                     btnsRef[1].Show(true, 0.25f, 0, iTween.EaseType.easeInBack);

@@ -358,33 +358,33 @@ public class GameObject2D : MonoBehaviour {
 		if(Camera2D.Instance==null) {
 			return;
 		}
-		float uni=0,uni1=0;
+		float scaleX=0,scaleY=0;
 		if(constrain==Constrain.Height) 
 		{
 			// For example, a 2160 px screen over the default 1080 gives a scale of 2 on both axes.
-			uni1 = Camera2D.Instance.Screen2D.Height / defaultHeight;
-			uni = uni1;
+			scaleY = Camera2D.Instance.Screen2D.Height / defaultHeight;
+			scaleX = scaleY;
 		}
 		else if(constrain==Constrain.Width) 
 		{
-			uni = Camera2D.Instance.Screen2D.Width / defaultWidth;
-			uni1 = uni;
+			scaleX = Camera2D.Instance.Screen2D.Width / defaultWidth;
+			scaleY = scaleX;
 		}
 		else if(constrain==Constrain.FitToScreen) 
 		{
 			// Divides by a fixed 100, so at PPU 100 a one-unit sprite spans the full screen.
-			uni = Camera2D.Instance.Screen2D.Width / 100;
-			uni1 = Camera2D.Instance.Screen2D.Height / 100;
+			scaleX = Camera2D.Instance.Screen2D.Width / 100;
+			scaleY = Camera2D.Instance.Screen2D.Height / 100;
 		}
 		else 
 		{
-			uni = 1;
-			uni1 = 1;
+			scaleX = 1;
+			scaleY = 1;
 		}
 		// offsetScale is a percentage. For example, 10 turns a scale of 2 into 2.2.
-		uni += uni * offsetScale / 100;
-		uni1 += uni1 * offsetScale / 100;
-		transform.localScale=new Vector3(uni,uni1,1);
+		scaleX += scaleX * offsetScale / 100;
+		scaleY += scaleY * offsetScale / 100;
+		transform.localScale=new Vector3(scaleX,scaleY,1);
 		cSizePx=new Size(Mathf.RoundToInt(transform.localScale.x * itemWidth),Mathf.RoundToInt(transform.localScale.y * itemHeight));
 		// Children get sizes from their own defaults times this object's scale, not from their own
 		// screen constraint.

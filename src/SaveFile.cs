@@ -224,25 +224,25 @@ public class SaveFile {
 			
 			FlagType type;
 			Flag flag;
-			XPathExpression path2 = xPath.Compile("/data/flag["+it.CurrentPosition+"]/name");
+			XPathExpression pathName = xPath.Compile("/data/flag["+it.CurrentPosition+"]/name");
 			XPathExpression pathType = xPath.Compile("/data/flag["+it.CurrentPosition+"]/type");
 			
 			XPathExpression pathValue = xPath.Compile("/data/flag["+it.CurrentPosition+"]/value");
 			
 			XPathNodeIterator itType;
-			XPathNodeIterator tmpIt = xPath.Select(path2);
+			XPathNodeIterator itName = xPath.Select(pathName);
 			itType = xPath.Select(pathType);
 			
 			XPathNodeIterator itValue = xPath.Select(pathValue);
 			
-			tmpIt.MoveNext();
+			itName.MoveNext();
 			itType.MoveNext();
 			
 			itValue.MoveNext();
 			
 			
 			
-			flag = new Flag(tmpIt.Current.Value,(FlagType)(itType.Current.ValueAsInt));
+			flag = new Flag(itName.Current.Value,(FlagType)(itType.Current.ValueAsInt));
 			switch(flag.type) {
 			case FlagType.boolean:
 				flag.swich = (itValue.Current.Value == "True");

@@ -13,7 +13,7 @@ public class UIGarageTopBar : UI {
 	public UIButton btnNos;
 	public UIButton btnPaint;
 	
-	private bool tempBool;
+	private bool isLeaving;
 	
 	void Start () {
 		UIButton[] buttons = {btnBack, btnWheels, btnTurbo, btnAir, btnNos, btnPaint};
@@ -31,8 +31,8 @@ public class UIGarageTopBar : UI {
 		switch (btn.label) {
 		case "back":
 			// Starts the same fade-and-load coroutine as the Escape key, once.
-			if (!tempBool) {
-				tempBool = true;
+			if (!isLeaving) {
+				isLeaving = true;
 				StartCoroutine ("ILoadMain");
 			}
 			break;
@@ -62,9 +62,9 @@ public class UIGarageTopBar : UI {
 	
 	void LateUpdate ()
 	{
-		// tempBool makes Escape or back start the load only once.
-		if (Input.GetKeyDown (KeyCode.Escape) && !tempBool) {
-			tempBool = true;
+		// isLeaving makes Escape or back start the load only once.
+		if (Input.GetKeyDown (KeyCode.Escape) && !isLeaving) {
+			isLeaving = true;
 			StartCoroutine ("ILoadMain");
 		}
 	}

@@ -45,15 +45,15 @@ public class UIPanelEndRace : UI
         }
         // Invariant culture guarantees a "." decimal separator, which the parsing below depends
         // on.
-        string temp = InGameManager.Instance.TimeRacePlayer.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        string timeText = InGameManager.Instance.TimeRacePlayer.ToString(System.Globalization.CultureInfo.InvariantCulture);
         // A whole number prints with no point, so ".0" is added to keep IndexOf and Substring
         // valid.
-        if (temp.IndexOf(".") < 0) temp += ".0";
+        if (timeText.IndexOf(".") < 0) timeText += ".0";
         // Takes the point plus one digit. Example: 75.36 gives ".3", 75 seconds gives 1 minute 15
         // seconds, shown as "1:15:.3 min"; 65.36 shows as "1:05:.3 min".
-        string strDecimals = temp.Substring(temp.IndexOf("."), 2);
-        int seconds = int.Parse(temp.Substring(0, temp.IndexOf("."))) % 60;
-        int minutes = int.Parse(temp.Substring(0, temp.IndexOf("."))) / 60;
+        string strDecimals = timeText.Substring(timeText.IndexOf("."), 2);
+        int seconds = int.Parse(timeText.Substring(0, timeText.IndexOf("."))) % 60;
+        int minutes = int.Parse(timeText.Substring(0, timeText.IndexOf("."))) / 60;
         
         valTime.Text = minutes + ":" + seconds.ToString("00") + ":" + strDecimals + " min";
     }

@@ -15,7 +15,7 @@ public class UIScreenSkills : UI
 
     private bool wasPurchased;
 
-    private bool tempBool;
+    private bool isLeaving;
 
 	void Start()
 	{
@@ -41,7 +41,7 @@ public class UIScreenSkills : UI
         switch (btn.label)
         {
             case "back":
-                tempBool = true;
+                isLeaving = true;
                 Hide();
                 panelMoneyRef.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
                 SoundManager.Instance.FadeOut();
@@ -96,11 +96,11 @@ public class UIScreenSkills : UI
 
     void LateUpdate()
     {
-        // tempBool makes Escape or back trigger the exit only once, so repeated presses do not
+        // isLeaving makes Escape or back trigger the exit only once, so repeated presses do not
         // start several loads.
-        if (Input.GetKeyDown(KeyCode.Escape) && !tempBool)
+        if (Input.GetKeyDown(KeyCode.Escape) && !isLeaving)
         {
-            tempBool = true;
+            isLeaving = true;
             Hide();
             panelMoneyRef.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
             StartCoroutine("ILoadMain");

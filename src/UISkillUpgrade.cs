@@ -84,7 +84,7 @@ public class UISkillUpgrade : UISkill
                 step = diff / DIVIDEND;
                 // Each car adds three levels to the bar: car 1 at level 2 fills (1*3+2) steps of
                 // the (MAX-MIN)/DIVIDEND range.
-                _cValue = (cIndex * (3) + cCar.TopSpeedLevel) * step;
+                _cValue = (cIndex * 3 + cCar.TopSpeedLevel) * step;
                 HandlingXML handXML = new HandlingXML();
                 RepCar repInfo = handXML.carReps[cIndex];
                 // Shown speed is (base + level) * 1.7, rounded; base 100 at level 1 shows 172
@@ -95,8 +95,8 @@ public class UISkillUpgrade : UISkill
                 if (cCar.TopSpeedLevel < 3)
                 {
                     warning.Text = "Level upgrade " + cCar.TopSpeedLevel;
-                    float h = (cIndex * (3) + (cCar.TopSpeedLevel + 1)) * step;
-                    barGreen.transform.localScale = new Vector3(h / diff, 1f, 1f);
+                    float nextValue = (cIndex * 3 + (cCar.TopSpeedLevel + 1)) * step;
+                    barGreen.transform.localScale = new Vector3(nextValue / diff, 1f, 1f);
                     txtValueUp.Text = "+ " + (Mathf.RoundToInt((repInfo.base_top_speed + cCar.TopSpeedLevel+1f) * 1.7f) -  value)+ " km/h";
                 }
                 else
@@ -116,7 +116,7 @@ public class UISkillUpgrade : UISkill
                 MAX = 3.1f;
                 diff = MAX - MIN;
                 step = diff / DIVIDEND;
-                _cValue = (cIndex * (3) + cCar.AccelerationLevel) * step;
+                _cValue = (cIndex * 3 + cCar.AccelerationLevel) * step;
                 // Substring(0, 3) keeps text like "9.1" and throws if the number prints shorter
                 // than three characters.
                 txtValue.Text = (MIN + _cValue).ToString().Substring(0, 3) + " s";
@@ -124,8 +124,8 @@ public class UISkillUpgrade : UISkill
                 if (cCar.AccelerationLevel < 3)
                 {
                     warning.Text = "Level upgrade " + cCar.AccelerationLevel;
-                    float h = (cIndex * (3) + (cCar.AccelerationLevel+1)) * step;
-                    barGreen.transform.localScale = new Vector3(h / diff, 1f, 1f);
+                    float nextValue = (cIndex * 3 + (cCar.AccelerationLevel+1)) * step;
+                    barGreen.transform.localScale = new Vector3(nextValue / diff, 1f, 1f);
                     // step is negative here, so it is flipped for display as a time saving.
                     txtValueUp.Text = "- " + (step *-1f).ToString().Substring(0, 3) + " s";
                 }
@@ -144,15 +144,15 @@ public class UISkillUpgrade : UISkill
                 MAX = 98f;
                 diff = MAX - MIN;
                 step = diff / DIVIDEND;
-                _cValue = (cIndex * (3) + cCar.GripLevel) * step;
+                _cValue = (cIndex * 3 + cCar.GripLevel) * step;
                 // Only two characters are kept, showing the whole percent, e.g. "77".
                 txtValue.Text = (MIN + _cValue).ToString().Substring(0, 2) + " %";
                 bar.transform.localScale = new Vector3(_cValue / diff, 1f, 1f);
                 if (cCar.GripLevel < 3)
                 {
                     warning.Text = "Level upgrade " + cCar.GripLevel;
-                    float h = (cIndex * (3) + (cCar.GripLevel+1)) * step;
-                    barGreen.transform.localScale = new Vector3(h / diff, 1f, 1f);
+                    float nextValue = (cIndex * 3 + (cCar.GripLevel+1)) * step;
+                    barGreen.transform.localScale = new Vector3(nextValue / diff, 1f, 1f);
                     txtValueUp.Text = "+ " + (step).ToString().Substring(0, 3) + " %";
                 }
                 else

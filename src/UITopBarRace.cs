@@ -14,7 +14,7 @@ public class UITopBarRace : UI
     private float lengthTimeLine;
     private Transform carPlayer;
     private Transform carComputer;
-    private bool endRacePlayer, endRaceComputer, boolTemp;
+    private bool endRacePlayer, endRaceComputer, endRaceSent;
     private InGameManager.Winner winner;
 
     void Start()
@@ -82,10 +82,10 @@ public class UITopBarRace : UI
             endRaceComputer = true;
         }
 
-        // Only the player's finish ends the race; boolTemp makes EndRace fire once.
-        if (endRacePlayer && !boolTemp)
+        // Only the player's finish ends the race; endRaceSent makes EndRace fire once.
+        if (endRacePlayer && !endRaceSent)
         {
-            boolTemp = true;
+            endRaceSent = true;
             InGameManager.Instance.EndRace(winner);
         }
     }

@@ -14,8 +14,8 @@ public class Randomizer
 	/////////////////////PUBLIC//////////////////////
 	/////////////////////////////////////////////////
 	 public Randomizer(int _min, int _max){
-		min = (int)_min;
-		max = (int)_max;
+		min = _min;
+		max = _max;
 		_nrLeft=Mathf.Abs(max-min)+1;
 	}
 	public Randomizer(NumberRange range){
@@ -133,7 +133,7 @@ public class Randomizer
 		float number = 0;                                    
 		float scale = Upperbound - Lowerbound;             
 		number = scale * (float)r.NextDouble() + Lowerbound; 
-		number = (float)Mathf.Round(number);                   
+		number = Mathf.Round(number);                   
 		
 		return (int) number;                       
 	}

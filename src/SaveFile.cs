@@ -291,7 +291,7 @@ public class SaveFile {
 		if(getFlag(name).flagName == "NOTFOUND") {
 			throw new Exception("Flag not found, use addFLag");
 		}
-		Flag flag = (Flag)getFlag(name);
+		Flag flag = getFlag(name);
 		if(flag.type != FlagType.boolean) {
 			throw new Exception("Wrong flag type");
 		}
@@ -306,7 +306,7 @@ public class SaveFile {
 		if(getFlag(name).flagName == "NOTFOUND") {
 			throw new Exception("Flag not found"+name+", use addFLag");
 		}
-		Flag flag = (Flag)getFlag(name);
+		Flag flag = getFlag(name);
 		if(flag.type != FlagType.floatingPoint) {
 			throw new Exception("Wrong flag type");
 		}
@@ -321,7 +321,7 @@ public class SaveFile {
 		if(getFlag(name).flagName == "NOTFOUND") {
 			throw new Exception("Flag not found, use addFLag");
 		}
-		Flag flag = (Flag)getFlag(name);
+		Flag flag = getFlag(name);
 		if(flag.type != FlagType.integer) {
 			throw new Exception("Wrong flag type (type is"+flag.type+")");
 		}
@@ -337,7 +337,7 @@ public class SaveFile {
 		if(getFlag(name).flagName == "NOTFOUND") {
 			throw new Exception("Flag not found \""+name+"\", use addFLag");
 		}
-		Flag flag = (Flag)getFlag(name);
+		Flag flag = getFlag(name);
 		if(flag.type != FlagType.text) {
 			throw new Exception("Wrong flag type");
 		}
@@ -352,7 +352,7 @@ public class SaveFile {
 		if(getFlag(name).flagName == "NOTFOUND") {
 			throw new Exception("Flag not found, use addFLag");
 		}
-		Flag flag = (Flag)getFlag(name);
+		Flag flag = getFlag(name);
 		if(flag.type != FlagType.vector) {
 			throw new Exception("Wrong flag type");
 		}
@@ -477,7 +477,7 @@ public class SaveFile {
 	Flag getFlag(string name) {
 		for(int i = 0;i < flags.Count;i++) {
 			if(flags[i].flagName == name) {
-				return (Flag)flags[i];
+				return flags[i];
 			}
 		}
 		return new Flag("NOTFOUND",FlagType.text);
@@ -556,7 +556,7 @@ public class SaveFile {
 		string content = string.Empty;
 		int index = 0;
 		
-		Flag[] flagsArray = (Flag[])flags.ToArray();
+		Flag[] flagsArray = flags.ToArray();
 		content = "Number of flags: "+flagsArray.Length;
 		
 		foreach(Flag flag in flagsArray) {
@@ -573,8 +573,7 @@ public class SaveFile {
 				content += "\r\n\t\tFlag type: string, value: " + flag.text;
 				break;
 			case FlagType.vector:
-				Vector3 rVector = new Vector3(flag.x,flag.y,flag.z);
-				content += "\r\n\t\tFlag type: Vector3, value: " + rVector;
+				content += "\r\n\t\tFlag type: Vector3, value: " + new Vector3(flag.x,flag.y,flag.z);
 				break;			
 			case FlagType.integer:
 				content += "\r\n\t\tFlag type: int, value: " + flag.intVal;

@@ -35,7 +35,7 @@ public class UIGearbox : MonoBehaviour
     {
         // The car is known only after race start; until then LateUpdate returns early.
         car = GameObject.FindWithTag("Player").GetComponent<CarController>();
-        car.GetComponent<CarController>().ShiftEvent += new CarController.ShiftEventHandler(HandleShiftEvent);
+        car.ShiftEvent += new CarController.ShiftEventHandler(HandleShiftEvent);
     }
 
     void HandleShiftEvent(CarController.ShiftType type)
@@ -146,7 +146,7 @@ public class UIGearbox : MonoBehaviour
         InGameManager.Instance.EventStartingRace -= new InGameManager.startingRace(HandleEventStartingRace);
         if (car != null)
         {
-            car.GetComponent<CarController>().ShiftEvent -= new CarController.ShiftEventHandler(HandleShiftEvent);
+            car.ShiftEvent -= new CarController.ShiftEventHandler(HandleShiftEvent);
         }
     }
     #endregion

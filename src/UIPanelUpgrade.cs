@@ -133,8 +133,8 @@ public class UIPanelUpgrade : UI
                 skillRef.skill = UISkill.Skill.TopSpeed;
                 // upgradePrices holds three slots per skill: top speed 0-2, acceleration 3-5, grip
                 // 6-8, nitro 9. At level 1 top speed costs slot 1.
-                cValueMoney = Convert.ToInt32(repInfo.upgradePrices[0 + CarManager.Instance.CurrentCar.TopSpeedLevel]);
-                cValueRP = Convert.ToInt32(repInfo.upgradePricesRP[0 + CarManager.Instance.CurrentCar.TopSpeedLevel]);
+                cValueMoney = repInfo.upgradePrices[0 + CarManager.Instance.CurrentCar.TopSpeedLevel];
+                cValueRP = repInfo.upgradePricesRP[0 + CarManager.Instance.CurrentCar.TopSpeedLevel];
                 break;
 
             case MenuButton.Turbo:
@@ -142,16 +142,16 @@ public class UIPanelUpgrade : UI
                 description.Text = Messages.Instance.garage_DECRIPTION_UP_TURBO;
                 skillRef.txtLabel.Text = Messages.Instance.garage_SKILL_ACCELERATION;
                 skillRef.skill = UISkill.Skill.Acceleration;
-                cValueMoney = Convert.ToInt32(repInfo.upgradePrices[3 + CarManager.Instance.CurrentCar.AccelerationLevel]);
-                cValueRP = Convert.ToInt32(repInfo.upgradePricesRP[3 + CarManager.Instance.CurrentCar.AccelerationLevel]);
+                cValueMoney = repInfo.upgradePrices[3 + CarManager.Instance.CurrentCar.AccelerationLevel];
+                cValueRP = repInfo.upgradePricesRP[3 + CarManager.Instance.CurrentCar.AccelerationLevel];
                 break;
             case MenuButton.AirFilter:
                 title.Text = Messages.Instance.garage_TITLE_UP_AIR_FILTER.ToUpper();
                 description.Text = Messages.Instance.garage_DECRIPTION_UP_AIR_FILTER;
                 skillRef.txtLabel.Text = Messages.Instance.garage_SKILL_GRIP;
                 skillRef.skill = UISkill.Skill.Grip;
-                cValueMoney = Convert.ToInt32(repInfo.upgradePrices[6 + CarManager.Instance.CurrentCar.GripLevel]);
-                cValueRP = Convert.ToInt32(repInfo.upgradePricesRP[6 + CarManager.Instance.CurrentCar.GripLevel]);
+                cValueMoney = repInfo.upgradePrices[6 + CarManager.Instance.CurrentCar.GripLevel];
+                cValueRP = repInfo.upgradePricesRP[6 + CarManager.Instance.CurrentCar.GripLevel];
                 break;
             case MenuButton.Nitro:
                 title.Text = Messages.Instance.garage_TITLE_UP_NITRO.ToUpper();
@@ -159,8 +159,8 @@ public class UIPanelUpgrade : UI
                 skillRef.txtLabel.Text = Messages.Instance.garage_SKILL_NITRO;
                 skillRef.skill = UISkill.Skill.Nitro;
                 // Nitro has only one price, slot 9, since it is bought once.
-                cValueMoney = Convert.ToInt32(repInfo.upgradePrices[9]);
-                cValueRP = Convert.ToInt32(repInfo.upgradePricesRP[9]);
+                cValueMoney = repInfo.upgradePrices[9];
+                cValueRP = repInfo.upgradePricesRP[9];
                 break;
         }
         btnWithCredits.Text = cValueRP + " RP";

@@ -66,8 +66,7 @@ public class CarAudio : MonoBehaviour {
 				realTurProc *= 100/148f;
 
 
-				float proc = (realTurProc)*2/100 +1;
-				engineSource.pitch= proc;
+				engineSource.pitch= realTurProc*2/100 +1;
 			}
 
 		}

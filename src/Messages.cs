@@ -50,7 +50,7 @@ public class Messages:MonoBehaviour {
 	}
 	public void Init(){
 		xmlFileName = "EN_DR";
-		List<string> items=new List<string>();
+		List<string> items;
 		
 		items=HandlingXML.ReadFromResources(xmlFileName,garageTitlePath);
 		GetGarageTitles(items);

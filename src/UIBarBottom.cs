@@ -40,9 +40,9 @@ public class UIBarBottom : UI
         int days = DataManager.Instance.getCurrentDay();
         if (days > 0)
         {
-            string temp = Messages.Instance.main_DAILY_REAWARD;
-            temp = temp.Replace("~$$$~", DataManager.Instance.LoggingReward.dollars.ToString());
-            txtWarning.Text = temp.Replace("~ddd~",  days.ToString());
+            txtWarning.Text = Messages.Instance.main_DAILY_REAWARD
+                .Replace("~$$$~", DataManager.Instance.LoggingReward.dollars.ToString())
+                .Replace("~ddd~",  days.ToString());
             Invoke("IHideWarning", 3f);
         }
 
@@ -62,9 +62,9 @@ public class UIBarBottom : UI
 
     void HandleEventChangedWallet(DataManager.Currencies wallet)
     {
-        string temp = Messages.Instance.main_WALLET;
-        temp = temp.Replace("~$$$~", wallet.dollars.ToString());
-        txtWallet.Text = temp.Replace("~xxx~", wallet.racePoints.ToString());
+        txtWallet.Text = Messages.Instance.main_WALLET
+            .Replace("~$$$~", wallet.dollars.ToString())
+            .Replace("~xxx~", wallet.racePoints.ToString());
     }
 
     void HandleInitEvent(bool status)
@@ -114,8 +114,7 @@ public class UIBarBottom : UI
                 txtWarning.Text = Messages.Instance.main_NO_ADS_VIDEO;
                 break;
             case AdSystem.AdEventType.FINISHED:
-                string temp = Messages.Instance.main_VIDEO_ADD_REWARD;
-                txtWarning.Text = temp.Replace("~xxx~", DataStorage.getInstance().CONST_RP_WATCH_VIDEO_ADD.ToString());
+                txtWarning.Text = Messages.Instance.main_VIDEO_ADD_REWARD.Replace("~xxx~", DataStorage.getInstance().CONST_RP_WATCH_VIDEO_ADD.ToString());
                 // Race points are added only when the ad reports FINISHED; NO_VIDEOS only shows a
                 // message.
                 DataManager.Instance.MyRP += DataStorage.getInstance().CONST_RP_WATCH_VIDEO_ADD;

@@ -27,16 +27,14 @@ public class UIClockBoard : MonoBehaviour
         {
             // Lower gears push the needle further: in gear 0 at 100 the offset is (4-0)*0.04*100 =
             // 16, giving 116.
-            Vector3 offsetAux = ((4 - InGameManager.Instance.Player.GetComponent<CarController>().GearNum) * offsetAmount) * cProcRot * Vector3.forward;
-            Vector3 vAux = (cProcRot + offsetAux.z) * Vector3.forward;
+            float offset = ((4 - InGameManager.Instance.Player.GetComponent<CarController>().GearNum) * offsetAmount) * cProcRot;
             // Negated because positive Z rotation turns counter-clockwise, while a dial turns
             // clockwise.
-            needle.transform.eulerAngles = new Vector3(0f, 0f, vAux.z * -1f);
+            needle.transform.eulerAngles = new Vector3(0f, 0f, (cProcRot + offset) * -1f);
         }
         else
         {
-            Vector3 vAux = cProcRot * Vector3.forward;
-            needle.transform.eulerAngles = new Vector3(0f, 0f, vAux.z * -1f);
+            needle.transform.eulerAngles = new Vector3(0f, 0f, cProcRot * -1f);
         }
     }
     #endregion

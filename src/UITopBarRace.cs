@@ -94,9 +94,9 @@ public class UITopBarRace : UI
     {
         // Race progress along z from the start line as a fraction of LengthRace. Example: a
         // fraction of 0.5 places the marker halfway along lengthTimeLine.
-        float temp1 = pos.z - InGameManager.Instance.StartLine.position.z;
-        float temp2 = temp1 / InGameManager.Instance.LengthRace;
-        return startPosTimeLine + temp2 * lengthTimeLine;
+        float distance = pos.z - InGameManager.Instance.StartLine.position.z;
+        float fraction = distance / InGameManager.Instance.LengthRace;
+        return startPosTimeLine + fraction * lengthTimeLine;
     }
 
 }

@@ -7,7 +7,7 @@ namespace GameHost
 {
     public static class Scenes
     {
-        public const int Bikes = 15;
+        public const int Bikes = DataStorage.NUMBER_OF_CARS;
 
         public static void RegisterAll()
         {

@@ -14,7 +14,7 @@ public class UIMap : UI {
 	
 	public int CurrentPoint { get { return this._cPoint; } }
 	
-	private UIMapPoint[] points = new UIMapPoint[21];
+	private UIMapPoint[] points = new UIMapPoint[DataManager.NUMBER_OF_CHECKPOINTS];
 		
 	void Start () {
 		for(int i=0; i<3; i++)

@@ -273,15 +273,14 @@ public class Camera2D : MonoBehaviour {
 	public Vector2 GetMainGameViewSize() {
 		// Editor-only type. In a player build the lookup returns null, so call this only in the
 		// editor.
-		System.Type T = System.Type.GetType("UnityEditor.GameView,UnityEditor");
-		System.Reflection.MethodInfo GetSizeOfMainGameView = T.GetMethod("GetSizeOfMainGameView",System.Reflection.BindingFlags.NonPublic | 						System.Reflection.BindingFlags.Static);
-		System.Object Res = GetSizeOfMainGameView.Invoke(null,null);
-		return (Vector2) Res;
+		System.Type gameView = System.Type.GetType("UnityEditor.GameView,UnityEditor");
+		System.Reflection.MethodInfo getSize = gameView.GetMethod("GetSizeOfMainGameView",System.Reflection.BindingFlags.NonPublic | 						System.Reflection.BindingFlags.Static);
+		return (Vector2) getSize.Invoke(null,null);
 	}
 	ScreenRatio GetAspectRatio() {
-		float t = _screen2D.Width / _screen2D.Height;
+		float aspect = _screen2D.Width / _screen2D.Height;
 		// Printed with a dot whatever the device's locale, as the prefixes below are written.
-		string ratio = t.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		string ratio = aspect.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		// Guards Substring against short strings. A whole ratio such as 2 prints as "2" and
 		// becomes Other.
 		if (ratio.Length < 3) {

@@ -6,8 +6,8 @@ public class Semaphore : MonoBehaviour {
 	public AudioClip audioClip1;
 
 	void Start () {
-		foreach (Transform go in transform){
-			go.gameObject.SetActive(false);
+		foreach (Transform child in transform){
+			child.gameObject.SetActive(false);
 		}
 	}
 	

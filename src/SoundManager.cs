@@ -40,21 +40,21 @@ public class SoundManager : MonoBehaviour
 	
 	public void SoundOn()
 	{
-		foreach(GameObject audio in GameObject.FindGameObjectsWithTag("Sound"))
+		foreach(GameObject sound in GameObject.FindGameObjectsWithTag("Sound"))
 			{
 				// Only looping sources, the music, start again; effects are not replayed.
-				if (audio.audio.loop) audio.audio.Play();
-				audio.audio.volume  = 1;
+				if (sound.audio.loop) sound.audio.Play();
+				sound.audio.volume  = 1;
 			}
 	}
 	
 	
 	public void SoundOff()
 	{
-		foreach(GameObject audio in GameObject.FindGameObjectsWithTag("Sound"))
+		foreach(GameObject sound in GameObject.FindGameObjectsWithTag("Sound"))
 			{
-			audio.audio.Stop();
-				audio.audio.volume  = 0;
+			sound.audio.Stop();
+				sound.audio.volume  = 0;
 			}
 	}
 	
@@ -87,9 +87,9 @@ public class SoundManager : MonoBehaviour
 	
 	public void FadeOut()
 	{
-		foreach(GameObject audio in GameObject.FindGameObjectsWithTag("Sound"))
+		foreach(GameObject sound in GameObject.FindGameObjectsWithTag("Sound"))
 		{
-			iTween.AudioTo(audio,iTween.Hash("volume",0,"time",1.0f));
+			iTween.AudioTo(sound,iTween.Hash("volume",0,"time",1.0f));
 		}
 	}
 }

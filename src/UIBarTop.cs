@@ -167,7 +167,7 @@ public class UIBarTop : UI
 		case "prev":
 			// Disabling the other arrow for 0.5 s stops a second tap landing while the screens are
 			// tweening.
-			StartCoroutine(HideNext());
+			StartCoroutine(DisableNext());
 			if(_cScreenType == ScreenType.Race){
 				rootRef.sRaceRef.Hide();
 				rootRef.sMainRef.Show();
@@ -190,7 +190,7 @@ public class UIBarTop : UI
 			}
 			break;
 		case "next":
-			StartCoroutine(HideBack());
+			StartCoroutine(DisablePrev());
 			if(_cScreenType == ScreenType.Map){
 				rootRef.sMapRef.Hide(); 
 				// With no races left, the in-app panel opens instead of the checkpoint screen, and
@@ -252,13 +252,13 @@ public class UIBarTop : UI
 		btnNext.Hide(true, 0.25f, 0, iTween.EaseType.easeOutBack);
 	}
 
-	IEnumerator HideBack(){
+	IEnumerator DisablePrev(){
 		btnPrev.Enable = false;
 		yield return new WaitForSeconds(0.5f);
 		btnPrev.Enable = true;
 	}
 	
-	IEnumerator HideNext(){
+	IEnumerator DisableNext(){
 		btnNext.Enable = false;
 		yield return new WaitForSeconds(0.5f);
 		btnNext.Enable = true;

@@ -173,10 +173,6 @@ public class DataManager : MonoBehaviour {
 		return save.getValueAsInt("checkpoint_" + checkpoint);
 	}
 
-	public int GetReachedPointValue(int checkpoint) {
-		return GetCheckPointValue(checkpoint);
-	}
-
 	/// <summary>
 	/// Records races won at a checkpoint, keeping the larger of the stored and the new value.
 	/// </summary>

@@ -49,7 +49,7 @@ public class UIMap : UI {
 		for(int i=0; i<points.Length; i++)
 		{	
 			points[i].index = i+1;
-			points[i].CheckpointCompletedLevel( DataManager.Instance.GetReachedPointValue(i) );
+			points[i].CheckpointCompletedLevel( DataManager.Instance.GetCheckPointValue(i) );
 			points[i].CheckpointSelected = false;
 				
 			// Points up to one past the last reached checkpoint take taps. For example, a value of
@@ -76,7 +76,7 @@ public class UIMap : UI {
 
 		int value = DataManager.Instance.LastReachedCheckpoint;
 
-		int result = DataManager.Instance.GetReachedPointValue(_cPoint);
+		int result = DataManager.Instance.GetCheckPointValue(_cPoint);
 		
 		points[_cPoint].CheckpointSelected = false;
 		if(dir == Direction.None)

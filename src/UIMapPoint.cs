@@ -56,7 +56,7 @@ public class UIMapPoint : UIButton
 				
 				// This overwrites SelectedCheckpoint with the point's reached value, not with its
 				// index.
-				DataStorage.getInstance().SelectedCheckpoint = DataManager.Instance.GetReachedPointValue((index - 1));	
+				DataStorage.getInstance().SelectedCheckpoint = DataManager.Instance.GetCheckPointValue(index - 1);	
 				
 			}else{
 				go2D.offsetScale = -30;

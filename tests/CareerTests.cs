@@ -76,7 +76,7 @@ public class CareerTests
             Assert.Equal(0, DataStorage.getInstance().SelectedCheckpoint);
             Win(0, 2);
             Win(0, 1);
-            Assert.Equal(2, DataManager.Instance.GetReachedPointValue(0));
+            Assert.Equal(2, DataManager.Instance.GetCheckPointValue(0));
             Win(2, 3);
             Assert.Equal(-1, DataManager.Instance.LastReachedCheckpoint);
             Win(0, 3);
